@@ -1,0 +1,6 @@
+namespace NorroRo.GUI
+{
+    partial class DlgMain
+    {
+    }
+}
