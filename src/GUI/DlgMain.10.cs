@@ -6,9 +6,7 @@ using System.IO;
 using System.IO.Ports;
 using System.Xml.Serialization;
 using NorroRo.SML_Communication;
-using NorroRo.Devices.NorroRo;
 using NorroRo.Properties;
-using NorroRo.Devices.PQB;
 
 namespace NorroRo.GUI {
     public partial class DlgMain : Form {

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using NorroRo.SML_Communication;
 using NorroRo.GUI;
 using NorroRo.GUI.UserControls;
-using NorroRo.GUI.Helper;
-using NorroRo.Hardware;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;

@@ -129,7 +129,7 @@ namespace NorroRo.GUI {
                             }
                             if (newValue) // If values are correct
                             {
-                                SML_Communication._SML_Message message;
+                                List<SML_Communication._SML_Message> message;
                                 string sendResult = "";
                                 #region SET IPAddress - Not necessary to ask for mandatory data
                                 if (textBoxNewIPAddress.Text != currentIPAddress) {

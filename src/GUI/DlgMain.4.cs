@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using NorroRo.GUI.Util;
 using NorroRo.Properties;
 using NorroRo.SML_Communication;
 using NorroRo.GUI.UserControls;

@@ -1,5 +1,4 @@
 using NorroRo.GUI.UserControls;
-using NorroRo.LogFileHandler;
 using NorroRo.SML_Communication;
 using NorroRo.Utilities;
 using System;

@@ -440,7 +440,7 @@ namespace NorroRo.GUI
 				List<string> parametersetOBISList = ((List<string>)e.Argument);
 				List<_SML_Message> smlMessage = _SML_Message.Build_SetProcParameterRequest(Resources.ps_Activation_OBIS, activationDelayOBIS, activationDelayValue);
 				string smlXMLString = _SML_Message.SerializeList(smlMessage);
-				smlXMLString = this.SetMessageToDefaultServerID(smlXMLString);
+				smlXMLString = SetMessageToDefaultServerID(smlXMLString);
 				List<_SML_Message> responseMessageList = null;
 
 				bool goOn = true;

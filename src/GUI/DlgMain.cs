@@ -643,6 +643,23 @@ namespace NorroRo.GUI
         private DlgProgress progressDialog;
 
         /// <summary>
+        /// set by the progress dialog's cancel button, read and reset by the worker threads
+        /// </summary>
+        private static volatile bool CanceledByUser = false;
+
+        /// <summary>
+        /// indicates that the columns of the MDP table have been created
+        /// </summary>
+        private volatile bool HeadersSet = false;
+
+        private delegate void updateProgressDialogDelegate(string savePath, string progressText, string progress, string progressEnd, string progressInPercent);
+        private delegate void writeParameterBlockEntryDelegate(string name, object value);
+        private delegate void createParameterSetTableDelegate();
+        private delegate void SetProfileHeadersDelegate(GetProfilePackResponse response);
+        private delegate void writeProfileEntriesDelegate(GetProfilePackResponse response);
+        private delegate void ReadModbusFieldDeviceMappingDelegate();
+
+        /// <summary>
         /// used to handle counter for PSRead
         /// </summary>
         private int PSReadCounter;
