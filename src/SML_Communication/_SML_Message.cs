@@ -64,6 +64,7 @@ namespace NorroRo.SML_Communication
         public static string Serialize(_SML_Message msg)
         {
             StringWriter stringWriter = new StringWriter();
+            stringWriter.NewLine = "\r\n";
             XmlSerializer serializer = new XmlSerializer(typeof(_SML_Message));
             serializer.Serialize(stringWriter, msg);
             string xmlPart = stringWriter.ToString();

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using NorroRo.GUI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace NorroRo.Tests
+{
+    /// <summary>
+    /// Runs the real DlgMain on one UI thread; jobs are started as a user starts them, and queued
+    /// handlers answer the modal dialogs (DlgEdit, message boxes) that the job opens.
+    /// </summary>
+    public sealed class Gui : IDisposable
+    {
+        private static Control marshal;
+        private static readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
+        public static readonly List<string> Messages = new List<string>();
+        public readonly DlgMain Main;
+
+        private static void Start()
+        {
+            if (marshal != null)
+                return;
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                marshal = new Control();
+                IntPtr handle = marshal.Handle;
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) => AnswerOpenDialog();
+                timer.Start();
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        public Gui()
+        {
+            Start();
+            answers.Clear();
+            Messages.Clear();
+            Main = OnUi(() => { DlgMain main = new DlgMain(); main.Show(); return main; });
+        }
+
+        public static T OnUi<T>(Func<T> f)
+        {
+            return (T)marshal.Invoke(f);
+        }
+
+        public static void OnUi(Action a)
+        {
+            marshal.Invoke(a);
+        }
+
+        /// <summary>queues a handler for the next modal dialog; it returns true once it has closed the dialog</summary>
+        public static void Answer(Func<Form, bool> handler)
+        {
+            lock (answers)
+                answers.Enqueue(handler);
+        }
+
+        /// <summary>answers the next message box with OK (Yes for a question) and records its text</summary>
+        public static void AnswerMessage()
+        {
+            Answer(f => { Messages.Add(MessageText(f)); f.DialogResult = Buttons(f).Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK; return true; });
+        }
+
+        public static string MessageText(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return text != null ? (string)text.GetValue(f) : f.Text;
+        }
+
+        private static IEnumerable<Button> Buttons(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => x is Button ? new[] { (Button)x } : Buttons(x));
+        }
+
+        private static void AnswerOpenDialog()
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            if (dialog == null)
+                return;
+            Func<Form, bool> handler;
+            lock (answers)
+            {
+                if (answers.Count == 0)
+                    return;
+                handler = answers.Peek();
+            }
+            if (handler(dialog))
+                lock (answers)
+                    answers.Dequeue();
+        }
+
+        /// <summary>calls a private handler of DlgMain, as the designer wires it</summary>
+        public void Call(string method, params object[] args)
+        {
+            OnUi(() => { typeof(DlgMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Main, args); });
+        }
+
+        public T Field<T>(string name)
+        {
+            return (T)typeof(DlgMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Main);
+        }
+
+        /// <summary>double-clicks the tree node with this name, as a user does</summary>
+        public void DoubleClickNode(string name)
+        {
+            OnUi(() =>
+            {
+                TreeView tree = Field<TreeView>("treeViewConfiguration");
+                TreeNode node = tree.Nodes.Find(name, true).Single();
+                typeof(DlgMain).GetMethod("treeViewConfiguration_NodeMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Main, new object[] { tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+            });
+        }
+
+        /// <summary>the content of the right panel</summary>
+        public Control Panel
+        {
+            get { return OnUi(() => Field<SplitContainer>("splitContainerConfiguration").Panel2); }
+        }
+
+        public void Dispose()
+        {
+            OnUi(() => { Main.Close(); Main.Dispose(); });
+            answers.Clear();
+        }
+    }
+}
