@@ -27,7 +27,7 @@ namespace NorroRo
                 MessageBox.Show(Resources.msg_Error_Communication, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 StreamWriter sw;
-                sw = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + Resources.file_log);
+                sw = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);
                 sw.Write(ex.Message + Environment.NewLine + Environment.NewLine);
                 sw.Write(ex.ToString() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine);
                 sw.Flush();

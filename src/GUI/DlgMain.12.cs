@@ -16,7 +16,7 @@ namespace NorroRo.GUI
 			// Cutting at the last backslash drops the final folder, so C:\Data\Co\App\1.0 becomes
 			// C:\Data\Co\App, and the resource name is appended with no separator added.
 			StreamWriter file =
-				File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + Resources.file_log);
+				File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);
 			file.Write(ex.Message + Environment.NewLine + Environment.NewLine);
 			file.Write((ex.ToString() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine));
 			file.Flush();

@@ -167,7 +167,7 @@ namespace NorroRo.GUI
             }
             catch (IndexOutOfRangeException exc)
             {
-                StreamWriter sw = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + Properties.Resources.file_log);
+                StreamWriter sw = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Properties.Resources.file_log);
                 sw.Write(exc.Message + Environment.NewLine + Environment.NewLine);
                 sw.Write(exc.ToString() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine);
                 sw.Flush();

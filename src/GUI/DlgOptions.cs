@@ -122,7 +122,7 @@ namespace NorroRo.GUI
                 // The log file sits in the parent folder of CommonAppDataPath: everything after
                 // the last backslash is cut off and Resources.file_log is appended. Every log
                 // write in this class uses the same path.
-                StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + Resources.file_log);
+                StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);
                 // The message is written first, then the full exception text with its stack trace,
                 // separated by blank lines.
                 w.Write(sysExc.Message + Environment.NewLine + Environment.NewLine);
@@ -217,7 +217,7 @@ namespace NorroRo.GUI
                         // box stays empty, the user sees an error and the exception is appended to
                         // the log.
                         MessageBox.Show(Properties.Resources.msg_Error_Broadcast, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + Resources.file_log);
+                        StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);
                         w.Write(sockExc.Message + Environment.NewLine + Environment.NewLine);
                         w.Write(sockExc.ToString() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine);
                         w.Flush();
@@ -286,7 +286,7 @@ namespace NorroRo.GUI
                 // Any failure on either path, including a non-numeric response time or a decoding
                 // error, ends here with one general error message and a log entry.
                 MessageBox.Show(Resources.msg_Error_Communication, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + Resources.file_log);
+                StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);
                 w.Write(exc.Message + Environment.NewLine + Environment.NewLine);
                 w.Write(exc.ToString() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine);
                 w.Flush();
@@ -744,7 +744,7 @@ namespace NorroRo.GUI
                     // On a SocketException the previous broadcast text stays, an error is shown
                     // and the exception is logged.
                     MessageBox.Show(Properties.Resources.msg_Error_Broadcast, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + Resources.file_log);
+                    StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);
                     w.Write(sockExc.Message + Environment.NewLine + Environment.NewLine);
                     w.Write(sockExc.ToString() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine);
                     w.Flush();

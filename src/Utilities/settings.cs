@@ -157,7 +157,7 @@ namespace NorroRo.Utilities
             try
             {
                 XmlSerializer deserializer = new XmlSerializer(typeof(Settings));
-                FileStream load = new FileStream(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + SETTINGSFILEPATH, FileMode.Open);
+                FileStream load = new FileStream(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + SETTINGSFILEPATH, FileMode.Open);
 
                 s = (Settings)deserializer.Deserialize(load);
 
@@ -181,7 +181,7 @@ namespace NorroRo.Utilities
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-                FileStream save = new FileStream(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf('\\')) + SETTINGSFILEPATH, FileMode.Create);
+                FileStream save = new FileStream(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + SETTINGSFILEPATH, FileMode.Create);
 
                 serializer.Serialize(save, this);
 
