@@ -2,8 +2,8 @@
  * Lets the user edit the communication settings held in Settings.Instance and find modules over a
  * serial port or by UDP broadcast. The constructor fills the port, adapter, setting and timeout
  * controls. Choosing an adapter derives the source and broadcast addresses, and every change to
- * the broadcast text box is copied into the static BroadcastIP field, which both network search
- * paths read. A search builds one request from IP_REQUEST_PDU, sends it, decodes the answers into
+ * the broadcast text box is copied into the static BroadcastIP field, which the dialog's network
+ * search reads; the batch search sends to the saved broadcast address. A search builds one request from IP_REQUEST_PDU, sends it, decodes the answers into
  * _SML_Message objects and passes them to fillDeviceList; picking a listed device copies its
  * server ID and address back into the fields. Saving first checks the numeric and address fields
  * in parseSettings, then writes the remaining values and persists them.
@@ -380,7 +380,7 @@ namespace NorroRo.GUI
             if (IPAddress.TryParse(Settings.Instance.IP_Broadcast, out ipAdr))
             {
                 // transmitPackage & receiving
-                List<byte[]> receivedMessageBytes = Communication.SendReceiveViaEthernetUDP(transmitPackage, BroadcastIP, IP_REQUEST_DEFAULT_TIMEOUT, remoteEndPointSender);
+                List<byte[]> receivedMessageBytes = Communication.SendReceiveViaEthernetUDP(transmitPackage, Settings.Instance.IP_Broadcast, IP_REQUEST_DEFAULT_TIMEOUT, remoteEndPointSender);
                 List<string> receivedMessages = new List<string>();
                 List<_SML_Message> sMLMessages = new List<_SML_Message>();
 

@@ -1,0 +1,53 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NorroRo.GUI;
+using NorroRo.Properties;
+using NorroRo.Utilities;
+using Xunit;
+
+namespace NorroRo.Tests
+{
+    /// <summary>
+    /// Settings and log files under Mono, and the device listing over UDP.
+    /// </summary>
+    public class MonoTests
+    {
+        [Fact]
+        public void SavedSettingsComeBackAfterARestart()
+        {
+            Settings.Instance.IP_Destination = "127.0.0.77";
+            Settings.Instance.Save();
+            typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Assert.Equal("127.0.0.77", Settings.Instance.IP_Destination);
+        }
+
+        [Fact]
+        public void CommunicationErrorIsShownAndLoggedAndTheProgramStaysUp()
+        {
+            Device.Start();
+            Settings.Instance.IP_Destination = "127.0.0.99";
+            string log = Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log;
+            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            using (Gui gui = new Gui())
+            {
+                Gui.AnswerMessage();
+                gui.DoubleClickNode("node_r_DeviceId");
+                Assert.Equal(Resources.msg_Error_Communication, Gui.Messages.Single());
+                Assert.True(new FileInfo(log).Length > before);
+                Assert.True(Gui.OnUi(() => gui.Main.Visible));
+            }
+        }
+
+        [Fact]
+        public void ListingFindsEveryGridModule()
+        {
+            Device.Start("0x0A0102030411");
+            string first = Settings.Instance.IP_Destination;
+            Device.Start("0x0A0102030412");
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(DlgOptions.getGridModuleAddresses()),
+                new System.Collections.Generic.HashSet<string> { first, Settings.Instance.IP_Destination });
+        }
+    }
+}
