@@ -1762,7 +1762,7 @@ namespace NorroRo.GUI
                                 try
                                 {
                                     value1 = UInt64.Parse(text.Text);
-                                    if (value1 >= 1 && value1 <= 120)
+                                    if (value1 >= FIM_TIMEOUTBRIDGINGMODE_MIN && value1 <= FIM_TIMEOUTBRIDGINGMODE_MAX)
                                         valid = true;
                                     else
                                         throw new ArgumentOutOfRangeException();
@@ -1953,7 +1953,7 @@ namespace NorroRo.GUI
                                 List<bool> isSet = new List<bool> { false, false, false, false, false, false, false, false, false };
                                 for (int i = 0; i < newValues.Count; i++)
                                 {
-                                    if (oldValues[i] == null || newValues[i] != (int)oldValues[i])
+                                    if (oldValues[i] == null || newValues[i] != (long)oldValues[i])
                                     {
                                         MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_SettingsCurrentQuality_OBIS, messageList[i], (long)newValues[i], messageList[i], 0, 0x38);
                                         isSet[i] = SendWriteRequest(MessageList) == "";
@@ -1965,7 +1965,7 @@ namespace NorroRo.GUI
                                 }
                                 for (int i = 0; i < newValues2.Count; i++)
                                 {
-                                    if (oldValues[i] == null || newValues2[i] != (ulong)oldValues[i + newValues.Count])
+                                    if (oldValues[i + newValues.Count] == null || newValues2[i] != (ulong)oldValues[i + newValues.Count])
                                     {
                                         MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_SettingsCurrentQuality_OBIS, messageList[i + newValues.Count], newValues2[i]);
                                         isSet[i + newValues.Count] = SendWriteRequest(MessageList) == "";
@@ -2128,7 +2128,7 @@ namespace NorroRo.GUI
                                 List<bool> isSet = new List<bool> { false, false, false, false, false, false, false }; 
                                 for (int i = 0; i < newValues.Count; i++)
                                 {
-                                    if (oldValues[i] == null || newValues[i] != (int)oldValues[i])
+                                    if (oldValues[i] == null || newValues[i] != (long)oldValues[i])
                                     {
                                         MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_ThreshPhaseAngles_OBIS, messageList[i], (long)newValues[i], messageList[i], 0, 8);
                                         isSet[i] = SendWriteRequest(MessageList) == "";

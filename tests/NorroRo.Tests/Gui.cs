@@ -93,7 +93,12 @@ namespace NorroRo.Tests
             lock (answers)
             {
                 if (answers.Count == 0)
+                {
+                    // an unexpected dialog is recorded and closed, so the test fails instead of hanging
+                    Messages.Add(MessageText(dialog));
+                    dialog.DialogResult = DialogResult.Cancel;
                     return;
+                }
                 handler = answers.Peek();
             }
             if (handler(dialog))
