@@ -63,10 +63,12 @@ namespace NorroRo.Device
         /// <summary>listens on TCP address:7259 and on the UDP listing port; returns when both have ended</summary>
         public void Serve(IPAddress address)
         {
+            UdpClient listen = new UdpClient();
+            listen.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            listen.Client.Bind(new IPEndPoint(IPAddress.Any, Port));
+            new Thread(() => AnswerListing(listen, address)) { IsBackground = true }.Start();
             TcpListener listener = new TcpListener(address, Port);
             listener.Start();
-            Thread udp = new Thread(() => AnswerListing(address)) { IsBackground = true };
-            udp.Start();
             Console.WriteLine("device {0} listening on {1}:{2}", serverId, address, Port);
             while (true)
             {
@@ -103,11 +105,8 @@ namespace NorroRo.Device
             }
         }
 
-        private void AnswerListing(IPAddress address)
+        private void AnswerListing(UdpClient listen, IPAddress address)
         {
-            UdpClient listen = new UdpClient();
-            listen.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            listen.Client.Bind(new IPEndPoint(IPAddress.Any, Port));
             UdpClient reply = new UdpClient(new IPEndPoint(address, 0));
             while (true)
             {
