@@ -13,7 +13,7 @@ namespace NorroRo.GUI
 	{
 		static private void WriteExceptionToLogFile(Exception ex)
 		{
-			// Cutting at the last backslash drops the final folder, so C:\Data\Co\App\1.0 becomes
+			// Cutting at the last backslash (or slash, under Mono) drops the final folder, so C:\Data\Co\App\1.0 becomes
 			// C:\Data\Co\App, and the resource name is appended with no separator added.
 			StreamWriter file =
 				File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);

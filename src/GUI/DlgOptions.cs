@@ -120,7 +120,7 @@ namespace NorroRo.GUI
             catch (System.InvalidOperationException sysExc)
             {
                 // The log file sits in the parent folder of CommonAppDataPath: everything after
-                // the last backslash is cut off and Resources.file_log is appended. Every log
+                // the last backslash or slash is cut off and Resources.file_log is appended. Every log
                 // write in this class uses the same path.
                 StreamWriter w = File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);
                 // The message is written first, then the full exception text with its stack trace,
