@@ -717,7 +717,7 @@ namespace smllib
                 ulong kind = r.Unsigned();
                 if (kind == 3)
                 {
-                    r.ExpectList(r.PeekListCount());
+                    r.List();
                     secIndex = (long)r.Unsigned();
                     r.Skip();
                     r.Skip();
@@ -883,15 +883,6 @@ namespace smllib
                     tlLength++;
                 }
                 return length;
-            }
-
-            public int PeekListCount()
-            {
-                int saved = Position;
-                int type, tl;
-                int count = ReadTL(out type, out tl);
-                Position = saved;
-                return count;
             }
 
             public int List()
