@@ -32,7 +32,8 @@ namespace NorroRo.Device
         private const string DeviceId = "0x8181C78201FF", FWBlock = "0x8181C7FA04FF", FWStatus = "0x8181C7FA01FF",
             FWActivation = "0x8181C7FA02FF", FWActivationDelayed = "0x8181C7FA03FF", FWLog = "0x8181C7F307FF",
             PSDownload = "0x8181C7FB01FF", PSResponse = "0x8181C7FB02FF", SetAPL = "0x8181C7F110FF",
-            PhaseFailures = "0x8181C7F204FF", MDP = "0x8181C7F401FF", GCUAddress = "0x8181C7F90002";
+            PhaseFailures = "0x8181C7F204FF", MDP = "0x8181C7F401FF", GCUAddress = "0x8181C7F90002",
+            SetOutputs = "0x8181C7F118FF", StatusOutputs = "0x8181C7F10BFF";
         private static readonly string[] Logs = { "F301FF", "F302FF", "F303FF", "F304FF", "F305FF", "F306FF", "F307FF", "F308FF" };
 
         private readonly XElement data;
@@ -317,6 +318,8 @@ namespace NorroRo.Device
             }
 
             string name = (string)node.Attribute("name");
+            if (result == OK && name == SetOutputs) // the outputs follow a direct set
+                Node(StatusOutputs).SetAttributeValue("u", (string)node.Attribute("u"));
             if (result == OK && (name == FWActivation || name == FWActivationDelayed))
                 ActivateFirmware();
             return result;

@@ -70,18 +70,33 @@ namespace NorroRo.Tests
         /// <summary>answers the next message box with OK (Yes for a question) and records its text</summary>
         public static void AnswerMessage()
         {
-            Answer(f => { Messages.Add(MessageText(f)); f.DialogResult = Buttons(f).Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK; return true; });
+            Answer(f =>
+            {
+                Messages.Add(MessageText(f));
+                FieldInfo buttons = f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance);
+                string kind = buttons != null ? buttons.GetValue(f).ToString() : "";
+                f.DialogResult = kind.StartsWith("YesNo") ? DialogResult.Yes : DialogResult.OK;
+                return true;
+            });
+        }
+
+        /// <summary>answers the next DlgEdit: edit its content (the user control's group box), then OK</summary>
+        public static void Edit(Action<Control> edit)
+        {
+            Answer(f =>
+            {
+                if (!(f is DlgEdit))
+                    return false;
+                edit(f.Controls[2].Controls[0].Controls[0]);
+                f.DialogResult = DialogResult.OK;
+                return true;
+            });
         }
 
         public static string MessageText(Form f)
         {
             FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             return text != null ? (string)text.GetValue(f) : f.Text;
-        }
-
-        private static IEnumerable<Button> Buttons(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => x is Button ? new[] { (Button)x } : Buttons(x));
         }
 
         private static void AnswerOpenDialog()
@@ -133,6 +148,12 @@ namespace NorroRo.Tests
         public Control Panel
         {
             get { return OnUi(() => Field<SplitContainer>("splitContainerConfiguration").Panel2); }
+        }
+
+        /// <summary>the text of the single value (or grid, or radio) that a read job shows</summary>
+        public Control Shown
+        {
+            get { return OnUi(() => Panel.Controls[0].Controls[0].Controls[0]); }
         }
 
         public void Dispose()

@@ -7,24 +7,6 @@ namespace NorroRo.Tests
 {
     public class WriteNodeTests
     {
-        /// <summary>answers the next DlgEdit: edit its content, then OK</summary>
-        private static void Edit(System.Action<Control> edit)
-        {
-            Gui.Answer(f =>
-            {
-                if (!(f is DlgEdit))
-                    return false;
-                edit(f.Controls[2].Controls[0].Controls[0]);
-                f.DialogResult = DialogResult.OK;
-                return true;
-            });
-        }
-
-        private static string Value(Gui gui)
-        {
-            return Gui.OnUi(() => gui.Panel.Controls[0].Controls[0].Controls[0].Text);
-        }
-
         private static object Cell(Gui gui, int row)
         {
             return Gui.OnUi(() => ((DataGridView)gui.Panel.Controls[0].Controls[0].Controls[0]).Rows[row].Cells[1].Value);
@@ -36,9 +18,9 @@ namespace NorroRo.Tests
             Device.Start();
             using (Gui gui = new Gui())
             {
-                Edit(group => group.Controls[0].Text = "200");
+                Gui.Edit(group => group.Controls[0].Text = "200");
                 gui.DoubleClickNode("node_w_fim_TimeoutBridgingMode");
-                Assert.Equal("200", Value(gui));
+                Assert.Equal("200", gui.Shown.Text);
                 Assert.Empty(Gui.Messages);
             }
         }
@@ -49,12 +31,12 @@ namespace NorroRo.Tests
             Device.Start();
             using (Gui gui = new Gui())
             {
-                Edit(group => ((DataGridView)group.Controls[0]).Rows[1].Cells[1].Value = "12");
+                Gui.Edit(group => ((DataGridView)group.Controls[0]).Rows[1].Cells[1].Value = "12");
                 gui.DoubleClickNode("node_w_pq_SettingsCurrentQuality");
                 gui.DoubleClickNode("node_r_pq_SettingsCurrentQuality");
                 Assert.Equal("12", Cell(gui, 1).ToString());
 
-                Edit(group => ((DataGridView)group.Controls[0]).Rows[0].Cells[1].Value = "-40");
+                Gui.Edit(group => ((DataGridView)group.Controls[0]).Rows[0].Cells[1].Value = "-40");
                 gui.DoubleClickNode("node_w_pq_ThreshPhaseAngles");
                 gui.DoubleClickNode("node_r_pq_ThreshPhaseAngles");
                 Assert.Equal("-40", Cell(gui, 0).ToString());
