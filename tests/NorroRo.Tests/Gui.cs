@@ -86,7 +86,12 @@ namespace NorroRo.Tests
             Answer(f =>
             {
                 if (!(f is DlgEdit))
+                {
+                    // a message in its place is recorded and closed
+                    Messages.Add(MessageText(f));
+                    f.DialogResult = DialogResult.Cancel;
                     return false;
+                }
                 edit(f.Controls[2].Controls[0].Controls[0]);
                 f.DialogResult = DialogResult.OK;
                 return true;
@@ -116,7 +121,19 @@ namespace NorroRo.Tests
                 }
                 handler = answers.Peek();
             }
-            if (handler(dialog))
+            bool done;
+            try
+            {
+                done = handler(dialog);
+            }
+            catch (Exception ex)
+            {
+                // a failing handler is recorded, and the dialog closed, so the test fails instead of hanging
+                Messages.Add(ex.ToString());
+                dialog.DialogResult = DialogResult.Cancel;
+                done = true;
+            }
+            if (done)
                 lock (answers)
                     answers.Dequeue();
         }
