@@ -15,7 +15,7 @@ namespace NorroRo.GUI
     #region PS Readout
     private void backgroundWorkerPSRead_RunWorkerCompleted(Object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
     {
-      progressDialog.Dispose();
+      progressDialog.Close();
       if (((String)e.Result).Length >= Properties.Resources.msg_Readout_ps_Success.Length)
       {
         if (((String)e.Result).Substring(0, Properties.Resources.msg_Readout_ps_Success.Length) == Properties.Resources.msg_Readout_ps_Success)
@@ -225,7 +225,7 @@ namespace NorroRo.GUI
 
     private void backgroundWorkerMultipleFWWrite_RunWorkerCompleted(Object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
     {
-      progressDialog.Dispose();
+      progressDialog.Close();
 
       if ((String)e.Result == Properties.Resources.msg_MultipleWriteSuccess_fw)
       {
@@ -435,7 +435,7 @@ namespace NorroRo.GUI
 
     private void backgroundWorkerFWWrite_RunWorkerCompleted(Object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
     {
-      progressDialog.Dispose();
+      progressDialog.Close();
 
       if ((String)e.Result == Properties.Resources.msg_WriteSuccess_fw)
       {
@@ -538,7 +538,7 @@ namespace NorroRo.GUI
     }
     private void backgroundWorkerFDMappingWrite_RunWorkerCompleted(Object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
     {
-      progressDialog.Dispose();
+      progressDialog.Close();
 
       if ((String)e.Result == Properties.Resources.msg_WriteSuccess_FieldDeviceMapping)
       {

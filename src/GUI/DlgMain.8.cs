@@ -414,7 +414,7 @@ namespace NorroRo.GUI
 
 			private void backgroundWorkerMDP_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
-				progressDialog.Dispose();
+				progressDialog.Close();
 				if ((string)e.Result == Resources.msg_NoProfileEntry)
 				{
 					MessageBox.Show(Resources.msg_NoProfileEntry, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -616,7 +616,7 @@ namespace NorroRo.GUI
 
 			private void backgroundWorkerMultiplePSWrite_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
-				progressDialog.Dispose();
+				progressDialog.Close();
 				if ((string)e.Result == Resources.msg_MultipleWriteSuccess_ps)
 				{
 					MessageBox.Show((string)e.Result);

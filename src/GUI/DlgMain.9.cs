@@ -212,7 +212,7 @@ namespace NorroRo.GUI
         private void backgroundWorkerPSWrite_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // show result of operation
-            progressDialog.Dispose();
+            progressDialog.Close();
 
             if ((string)e.Result == Properties.Resources.msg_WriteSuccess_ps)
             {

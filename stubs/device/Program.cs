@@ -43,6 +43,9 @@ namespace NorroRo.Device
         private readonly DateTime started = DateTime.Now;
         private readonly object sync = new object();
         private string downloadedFW;
+        private UdpClient listen;
+        private TcpListener listener;
+        private volatile bool stopped;
 
         public static void Main(string[] args)
         {
@@ -64,18 +67,32 @@ namespace NorroRo.Device
         /// <summary>listens on TCP address:7259 and on the UDP listing port; returns when both have ended</summary>
         public void Serve(IPAddress address)
         {
-            UdpClient listen = new UdpClient();
+            listen = new UdpClient();
             listen.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listen.Client.Bind(new IPEndPoint(IPAddress.Any, Port));
             new Thread(() => AnswerListing(listen, address)) { IsBackground = true }.Start();
-            TcpListener listener = new TcpListener(address, Port);
+            listener = new TcpListener(address, Port);
             listener.Start();
             Console.WriteLine("device {0} listening on {1}:{2}", serverId, address, Port);
-            while (true)
+            try
             {
-                TcpClient client = listener.AcceptTcpClient();
-                new Thread(() => HandleConnection(client)) { IsBackground = true }.Start();
+                while (true)
+                {
+                    TcpClient client = listener.AcceptTcpClient();
+                    new Thread(() => HandleConnection(client)) { IsBackground = true }.Start();
+                }
             }
+            catch (Exception) when (stopped)
+            {
+            }
+        }
+
+        /// <summary>stops listening, so that a host running several devices one after another hears only the current ones</summary>
+        public void Stop()
+        {
+            stopped = true;
+            listen?.Close();
+            listener?.Stop();
         }
 
         private void HandleConnection(TcpClient client)
@@ -109,12 +126,12 @@ namespace NorroRo.Device
         private void AnswerListing(UdpClient listen, IPAddress address)
         {
             UdpClient reply = new UdpClient(new IPEndPoint(address, 0));
-            while (true)
+            while (!stopped)
             {
                 IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
-                byte[] datagram = listen.Receive(ref sender);
                 try
                 {
+                    byte[] datagram = listen.Receive(ref sender);
                     List<XElement> messages = Messages(ToHex(datagram));
                     XElement get = messages.Select(Body).FirstOrDefault(b => b.Name.LocalName == "GetProcParameterRequest");
                     if (get == null || Path(get).FirstOrDefault() != DeviceId || messages.Count != 3)
@@ -124,7 +141,7 @@ namespace NorroRo.Device
                 }
                 catch (Exception)
                 {
-                    // not a listing request
+                    // not a listing request, or stopped
                 }
             }
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -8,25 +9,37 @@ using NorroRo.Utilities;
 namespace NorroRo.Tests
 {
     /// <summary>
-    /// Starts a fresh device stand-in (stubs/device) on its own loopback address and points the settings at it.
+    /// Starts fresh device stand-ins (stubs/device), each on its own loopback address, after stopping the ones of the
+    /// test before, and points the settings at the last one.
     /// </summary>
     public static class Device
     {
         private static int next = 20;
+        private static readonly List<NorroRo.Device.Program> running = new List<NorroRo.Device.Program>();
+        /// <summary>the addresses of the running devices</summary>
+        public static readonly List<string> Addresses = new List<string>();
 
-        public static NorroRo.Device.Program Start(string serverId = null)
+        public static void Start(params string[] serverIds)
         {
-            string ip = "127.0.0." + Interlocked.Increment(ref next);
-            NorroRo.Device.Program device = new NorroRo.Device.Program(XElement.Load(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "device.xml")), serverId);
-            new Thread(() => device.Serve(IPAddress.Parse(ip))) { IsBackground = true }.Start();
-            for (int i = 0; i < 50; i++)
+            running.ForEach(d => d.Stop());
+            running.Clear();
+            Addresses.Clear();
+            foreach (string serverId in serverIds.Length == 0 ? new string[] { null } : serverIds)
             {
-                try { new TcpClient(ip, 7259).Close(); break; }
-                catch (SocketException) { Thread.Sleep(100); }
+                string ip = "127.0.0." + Interlocked.Increment(ref next);
+                NorroRo.Device.Program device = new NorroRo.Device.Program(XElement.Load(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "device.xml")), serverId);
+                new Thread(() => device.Serve(IPAddress.Parse(ip))) { IsBackground = true }.Start();
+                for (int i = 0; i < 50; i++)
+                {
+                    try { new TcpClient(ip, 7259).Close(); break; }
+                    catch (SocketException) { Thread.Sleep(100); }
+                }
+                running.Add(device);
+                Addresses.Add(ip);
             }
             Settings s = Settings.Instance;
             s.ComChannel = "Ethernet";
-            s.IP_Destination = ip;
+            s.IP_Destination = Addresses[Addresses.Count - 1];
             s.IP_Broadcast = "127.255.255.255";
             s.ServerID_Entry = "";
             s.ServerID_Access = "0x0A0102030405";
@@ -35,7 +48,7 @@ namespace NorroRo.Tests
             s.CommunicationDelay = 10;
             s.CommandDelay = 0;
             s.ConnectionTimeout = 3000;
-            return device;
+            s.FWBlocksCount = 2;
         }
     }
 }

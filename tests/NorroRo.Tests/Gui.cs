@@ -98,6 +98,23 @@ namespace NorroRo.Tests
             });
         }
 
+        /// <summary>answers the next open or save dialog with this file, as a user types its name and presses the button</summary>
+        public static void ChooseFile(string path)
+        {
+            Answer(f =>
+            {
+                Control[] all = Descendants(f).ToArray();
+                all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
+                all.OfType<Button>().First(b => b.DialogResult == DialogResult.None && b.Enabled && (b.Text.Contains("Open") || b.Text.Contains("Save"))).PerformClick();
+                return true;
+            });
+        }
+
+        private static IEnumerable<Control> Descendants(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+        }
+
         public static string MessageText(Form f)
         {
             FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -107,7 +124,7 @@ namespace NorroRo.Tests
         private static void AnswerOpenDialog()
         {
             Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-            if (dialog == null)
+            if (dialog == null || dialog is DlgProgress)
                 return;
             Func<Form, bool> handler;
             lock (answers)
@@ -138,10 +155,10 @@ namespace NorroRo.Tests
                     answers.Dequeue();
         }
 
-        /// <summary>calls a private handler of DlgMain, as the designer wires it</summary>
-        public void Call(string method, params object[] args)
+        /// <summary>clicks the menu item with this field name, as a user does</summary>
+        public void Click(string menuItem)
         {
-            OnUi(() => { typeof(DlgMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Main, args); });
+            OnUi(() => Field<ToolStripMenuItem>(menuItem).PerformClick());
         }
 
         public T Field<T>(string name)

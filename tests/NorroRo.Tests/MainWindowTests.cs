@@ -26,12 +26,12 @@ namespace NorroRo.Tests
             using (Gui gui = new Gui())
             {
                 Gui.AnswerMessage();
-                gui.Call("menuItemTools_Help_Click", null, null);
+                gui.Click("menuItemTools_Help");
                 Assert.Contains("Extras > Optionen", Gui.Messages.Single());
 
                 string about = null;
                 Gui.Answer(f => { about = f.Text; f.DialogResult = DialogResult.OK; return f is DlgAbout; });
-                gui.Call("menuItemTools_About_Click", null, null);
+                gui.Click("menuItemTools_About");
                 Assert.Equal("About NorroRo", about);
             }
         }

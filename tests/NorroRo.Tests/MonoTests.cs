@@ -43,11 +43,8 @@ namespace NorroRo.Tests
         [Fact]
         public void ListingFindsEveryGridModule()
         {
-            Device.Start("0x0A0102030411");
-            string first = Settings.Instance.IP_Destination;
-            Device.Start("0x0A0102030412");
-            Assert.Subset(new System.Collections.Generic.HashSet<string>(DlgOptions.getGridModuleAddresses()),
-                new System.Collections.Generic.HashSet<string> { first, Settings.Instance.IP_Destination });
+            Device.Start("0x0A0102030411", "0x0A0102030412");
+            Assert.Equal(Device.Addresses.OrderBy(a => a), DlgOptions.getGridModuleAddresses().OrderBy(a => a));
         }
     }
 }
