@@ -237,7 +237,7 @@ namespace NorroRo.GUI {
                     ReadIntChildParameter(
                         parameterSetBlock,
                         PARAMETERSET_COUNT_BLOCK2, 
-                        Resources.uc_pq_Settings_ThreshOvervoltage,
+                        Resources.uc_pq_Settings_ThreshCritOvervoltage,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshCritOvervoltage_OBIS,
                         0,
@@ -252,7 +252,7 @@ namespace NorroRo.GUI {
                     ReadIntChildParameter(
                         parameterSetBlock,
                         PARAMETERSET_COUNT_BLOCK2, 
-                        Resources.uc_pq_Settings_ThreshOvervoltage,
+                        Resources.uc_pq_Settings_ThreshUndervoltage,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshUndervoltage_OBIS,
                         0,
@@ -267,7 +267,7 @@ namespace NorroRo.GUI {
                     ReadIntChildParameter(
                         parameterSetBlock,
                         PARAMETERSET_COUNT_BLOCK2, 
-                        Resources.uc_pq_Settings_ThreshOvervoltage,
+                        Resources.uc_pq_Settings_ThreshCritUndervoltage,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshCritUndervoltage_OBIS,
                         0,
@@ -282,7 +282,7 @@ namespace NorroRo.GUI {
                     ReadIntChildParameter(
                         parameterSetBlock,
                         PARAMETERSET_COUNT_BLOCK2, 
-                        Resources.uc_pq_Settings_ThreshOvervoltage,
+                        Resources.uc_pq_Settings_ThreshPhaseFailure,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshPhaseFailure_OBIS,
                         0,

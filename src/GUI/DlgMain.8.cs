@@ -518,7 +518,7 @@ namespace NorroRo.GUI
 																attentionResponse = (AttentionResponse)smlMessageList[fwResponseCounter].MessageBody[0];
 																if (attentionResponse.AttentionNo.Value != Resources.attentionRes_OK_OBIS && attentionResponse.AttentionNo.Value != Resources.attentionRes_OK_Delay_OBIS)
 																{
-																	responseErrors.Add((fwResponseCounter + 1) + "|" + fwResponseCounter + "|" + attentionResponse.AttentionNo.Value);// index-block | index-parameter | error-obis
+																	responseErrors.Add((procParameter.ParameterTree.ChildList.IndexOf(tree) + 1) + "|" + fwResponseCounter + "|" + attentionResponse.AttentionNo.Value);// index-block | index-parameter | error-obis
 																}
 															}
 														}

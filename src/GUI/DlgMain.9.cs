@@ -145,7 +145,7 @@ namespace NorroRo.GUI
                                                     // check if the attentionNo is ok
                                                     if (ar.AttentionNo.Value != Properties.Resources.attentionRes_OK_OBIS && ar.AttentionNo.Value != Properties.Resources.attentionRes_OK_Delay_OBIS)
                                                     {
-                                                        incorrectParamsList.Add((i + 1) + "|" + j + "|" + ar.AttentionNo.Value);
+                                                        incorrectParamsList.Add((gppr.ParameterTree.ChildList.IndexOf(t) + 1) + "|" + j + "|" + ar.AttentionNo.Value);
                                                     }
                                                 }
                                             }

@@ -21,13 +21,21 @@ namespace NorroRo.Tests
 
         public static void Start(params string[] serverIds)
         {
+            Start(data => { }, serverIds);
+        }
+
+        /// <summary>starts devices whose data the test has changed first</summary>
+        public static void Start(System.Action<XElement> change, params string[] serverIds)
+        {
             running.ForEach(d => d.Stop());
             running.Clear();
             Addresses.Clear();
             foreach (string serverId in serverIds.Length == 0 ? new string[] { null } : serverIds)
             {
                 string ip = "127.0.0." + Interlocked.Increment(ref next);
-                NorroRo.Device.Program device = new NorroRo.Device.Program(XElement.Load(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "device.xml")), serverId);
+                XElement data = XElement.Load(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "device.xml"));
+                change(data);
+                NorroRo.Device.Program device = new NorroRo.Device.Program(data, serverId);
                 new Thread(() => device.Serve(IPAddress.Parse(ip))) { IsBackground = true }.Start();
                 for (int i = 0; i < 50; i++)
                 {
