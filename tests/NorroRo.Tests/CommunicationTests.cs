@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using NorroRo.Properties;
 using Xunit;
 
@@ -20,25 +21,41 @@ namespace NorroRo.Tests
                 .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value == null ? "" : c.Value.ToString()))).ToArray());
         }
 
+        /// <summary>C01 with fw.xml, then C02 with the defaults (index 0, immediate); the device then runs the file's version</summary>
+        private static void DownloadAndActivateFirmware(Gui gui)
+        {
+            Gui.ChooseFile(Data("fw.xml"));
+            Gui.AnswerMessage();
+            gui.Click("menuItemCommunication_FWUpdate_Download");
+            Gui.Edit(group => { });
+            Gui.Edit(group => { });
+            Gui.AnswerMessage();
+            gui.Click("menuItemCommunication_FWUpdate_Activation");
+            Assert.Equal(new[] { Resources.msg_WriteSuccess_fw, Resources.msg_Activation_fw_Success }, Gui.Messages);
+            gui.DoubleClickNode("node_r_DeviceId");
+            Assert.Contains(Rows(gui), r => r.Contains("02.00.0000.00"));
+        }
+
         [Fact]
         public void FirmwareIsDownloadedActivatedAndLogged()
         {
             Device.Start();
             using (Gui gui = new Gui())
             {
-                Gui.ChooseFile(Data("fw.xml"));
-                Gui.AnswerMessage();
-                gui.Click("menuItemCommunication_FWUpdate_Download");
-                Gui.Edit(group => { });
-                Gui.Edit(group => { });
-                Gui.AnswerMessage();
-                gui.Click("menuItemCommunication_FWUpdate_Activation");
-                Assert.Equal(new[] { Resources.msg_WriteSuccess_fw, Resources.msg_Activation_fw_Success }, Gui.Messages);
-
-                gui.DoubleClickNode("node_r_DeviceId");
-                Assert.Contains(Rows(gui), r => r.Contains("02.00.0000.00"));
+                DownloadAndActivateFirmware(gui);
                 gui.Click("menuItemCommunication_FWUpdate_EventLog");
                 Assert.Contains(Rows(gui), r => r.Contains("02.00.0000.00"));
+
+                // a transfer interrupted after blocks 3 and 2 resumes with block 1
+                Device.Start(data =>
+                {
+                    XElement[] status = data.Elements("node").Single(n => (string)n.Attribute("name") == "0x8181C7FA01FF").Elements().ToArray();
+                    status[0].SetAttributeValue("o", "\\02.00.0000.00");
+                    status[1].SetAttributeValue("u", "3");
+                    status[2].SetAttributeValue("u", "2");
+                });
+                Gui.Messages.Clear();
+                DownloadAndActivateFirmware(gui);
 
                 // a file that is not an FW update
                 Gui.Messages.Clear();
@@ -101,6 +118,85 @@ namespace NorroRo.Tests
                 Gui.AnswerMessage();
                 gui.Click("menuItemCommunication_ParameterSet_Download");
                 Assert.Equal(Resources.msg_IncompatibleFile_ParameterSet, Gui.Messages.Single());
+            }
+        }
+
+        private static string Version(Gui gui, int device)
+        {
+            Device.Use(device);
+            gui.DoubleClickNode("node_r_DeviceId");
+            return Rows(gui)[3];
+        }
+
+        [Fact]
+        public void BatchFirmwareUpdateSkipsAModuleThatHasTheVersion()
+        {
+            int started = 0;
+            // the second module runs the file's version already
+            Device.Start(data => { if (started++ == 1) data.Descendants("node").Single(n => (string)n.Attribute("o") == "\\01.02.0003").SetAttributeValue("o", "\\02.00.0000.00"); },
+                "0x0A0102030411", "0x0A0102030412");
+            using (Gui gui = new Gui())
+            {
+                Gui.ChooseFile(Data("fw.xml"));
+                Gui.AnswerMessage();
+                gui.Click("menuItemCommunication_FWUpdate_Batch");
+                Assert.Equal(Resources.msg_MultipleWriteSuccess_fw, Gui.Messages.Single());
+                Assert.All(new[] { 0, 1 }, d => Assert.Contains("02.00.0000.00", Version(gui, d)));
+                // the last module read is the one that was skipped: its update log has no entry of the file
+                gui.Click("menuItemCommunication_FWUpdate_EventLog");
+                Assert.DoesNotContain(Rows(gui), r => r.Contains("02.00.0000.00"));
+            }
+        }
+
+        [Fact]
+        public void BatchParameterSetReachesEveryModule()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            Device.Start("0x0A0102030411", "0x0A0102030412");
+            using (Gui gui = new Gui())
+            {
+                Gui.Edit(group => group.Controls[0].Text = "77");
+                gui.DoubleClickNode("node_w_fim_TimeoutBridgingMode");
+                Gui.ChooseFile(file);
+                Gui.AnswerMessage();
+                gui.Click("menuItemCommunication_ParameterSet_Read");
+                Gui.ChooseFile(file);
+                Gui.AnswerMessage();
+                gui.Click("menuItemCommunication_ParameterSet_Batch");
+                Assert.Equal(Resources.msg_MultipleWriteSuccess_ps, Gui.Messages.Last());
+                for (int d = 0; d < 2; d++)
+                {
+                    Device.Use(d);
+                    gui.DoubleClickNode("node_r_fim_TimeoutBridgingMode");
+                    Assert.Equal("77", gui.Shown.Text);
+                }
+            }
+        }
+
+        [Fact]
+        public void StaticAddressesAreSetOnlyInStaticModeAndRestart()
+        {
+            Device.Start();
+            using (Gui gui = new Gui())
+            {
+                Gui.Edit(group => group.Controls[0].Controls[5].Text = "10.0.0.300");
+                Gui.AnswerMessage();
+                Gui.Edit(group => { group.Controls[0].Controls[5].Text = "10.0.0.5"; group.Controls[0].Controls[3].Text = "10.0.0.1"; });
+                gui.Click("menuItemCommunication_TCP_StaticIP_Write");
+                Assert.Contains(string.Format(Resources.msg_Boundaries_InvalidIP, ""), Gui.Messages.Single().Replace("10.0.0.300", ""));
+                Assert.Equal("10.0.0.5", gui.Shown.Controls[5].Text);
+                Assert.Equal("10.0.0.1", gui.Shown.Controls[3].Text);
+
+                Gui.Edit(group => ((RadioButton)group.Controls[0]).Checked = true);
+                gui.Click("menuItemCommunication_TCP_IPMode_Write");
+                gui.Click("menuItemCommunication_TCP_IPMode_Read");
+                Assert.True(((RadioButton)gui.Shown).Checked);
+                Gui.Messages.Clear();
+                Gui.AnswerMessage();
+                gui.Click("menuItemCommunication_TCP_StaticIP_Read");
+                Gui.AnswerMessage();
+                gui.Click("menuItemCommunication_RestartDevice");
+                Assert.Equal(new[] { Resources.msg_IPMode, Resources.msg_RestartDevice_Success }, Gui.Messages);
             }
         }
     }

@@ -18,6 +18,7 @@ namespace NorroRo.Tests
         private static readonly List<NorroRo.Device.Program> running = new List<NorroRo.Device.Program>();
         /// <summary>the addresses of the running devices</summary>
         public static readonly List<string> Addresses = new List<string>();
+        private static readonly List<string> ids = new List<string>();
 
         public static void Start(params string[] serverIds)
         {
@@ -30,6 +31,7 @@ namespace NorroRo.Tests
             running.ForEach(d => d.Stop());
             running.Clear();
             Addresses.Clear();
+            ids.Clear();
             foreach (string serverId in serverIds.Length == 0 ? new string[] { null } : serverIds)
             {
                 string ip = "127.0.0." + Interlocked.Increment(ref next);
@@ -44,19 +46,26 @@ namespace NorroRo.Tests
                 }
                 running.Add(device);
                 Addresses.Add(ip);
+                ids.Add(serverId ?? (string)data.Attribute("serverId"));
             }
             Settings s = Settings.Instance;
             s.ComChannel = "Ethernet";
-            s.IP_Destination = Addresses[Addresses.Count - 1];
+            Use(Addresses.Count - 1);
             s.IP_Broadcast = "127.255.255.255";
             s.ServerID_Entry = "";
-            s.ServerID_Access = "0x0A0102030405";
             s.PW_Entry = "";
             s.PW_Access = "";
             s.CommunicationDelay = 10;
             s.CommandDelay = 0;
             s.ConnectionTimeout = 3000;
             s.FWBlocksCount = 2;
+        }
+
+        /// <summary>points the settings at one of the running devices, as a user picks it in the options</summary>
+        public static void Use(int index)
+        {
+            Settings.Instance.IP_Destination = Addresses[index];
+            Settings.Instance.ServerID_Access = ids[index];
         }
     }
 }
