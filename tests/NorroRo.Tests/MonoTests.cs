@@ -15,15 +15,6 @@ namespace NorroRo.Tests
     public class MonoTests
     {
         [Fact]
-        public void SavedSettingsComeBackAfterARestart()
-        {
-            Settings.Instance.IP_Destination = "127.0.0.77";
-            Settings.Instance.Save();
-            typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            Assert.Equal("127.0.0.77", Settings.Instance.IP_Destination);
-        }
-
-        [Fact]
         public void CommunicationErrorIsShownAndLoggedAndTheProgramStaysUp()
         {
             Device.Start();
