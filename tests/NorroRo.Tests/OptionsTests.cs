@@ -39,6 +39,7 @@ namespace NorroRo.Tests
         public void OptionsCheckListDevicesAndSaveThePickedTarget()
         {
             Device.Start("0x0A0102030411", "0x0A0102030412");
+            string[] listed = null;
             using (Gui gui = new Gui())
             {
                 Options(f => { Get<TextBox>(f, "textBoxTimeout").Text = "abc"; return true; }, "buttonSave");
@@ -49,10 +50,13 @@ namespace NorroRo.Tests
                     ListView devices = Get<ListView>(f, "listViewDevices");
                     if (devices.Items.Count < 2)
                         return false;
+                    listed = devices.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(x => x.Text))).ToArray();
                     devices.Items.Cast<ListViewItem>().Single(i => i.SubItems[3].Text == Device.Addresses[0]).Selected = true;
                     return true;
                 }, "buttonSave");
                 gui.Click("menuItemTools_Options");
+                Assert.Equal(new[] { "0x0A0102030411|" + Resources.ModuleType_GridModule + "|" + Device.Addresses[0], "0x0A0102030412|" + Resources.ModuleType_GridModule + "|" + Device.Addresses[1] },
+                    listed.OrderBy(l => l));
                 Assert.Equal(Resources.settings_Invalid + Environment.NewLine + Resources.settings_Invalid_ConnectionTimeout, Gui.Messages.Single());
 
                 ReloadSettings();

@@ -115,6 +115,15 @@ namespace NorroRo.Tests
                 gui.DoubleClickNode("node_r_p_MDP");
                 Assert.Equal("99913600", Cells(gui).Single()[1]);
 
+                // R30: the export button writes the table; the status-word column holds the raw status word
+                string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+                Gui.ChooseFile(file);
+                Gui.AnswerMessage();
+                Gui.OnUi(() => gui.Panel.Controls.OfType<Button>().Single().PerformClick());
+                Assert.Equal(NorroRo.Properties.Resources.msg_ExportSucceeded, Gui.Messages.Single());
+                Assert.StartsWith(string.Join("\t", Cells(gui).Single().Take(2)) + "\t128\t230.5\t", File.ReadAllLines(file)[1]);
+                Gui.Messages.Clear();
+
                 // a user-defined range: from after to is refused, then the last three hours
                 DateTime now = DateTime.Now;
                 ReadEntries(6, now, now.AddHours(-3));
