@@ -278,7 +278,7 @@ namespace NorroRo.GUI
 				table.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 				groupBox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 				table.Height = 444;
-                table.Width = table.Columns.GetColumnsWidth(DataGridViewElementStates.None) + table.RowHeadersWidth + 19;
+                table.Width = table.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width) + table.RowHeadersWidth + 19;
                 groupBox.Size = new Size(table.Width + 12, table.Height + 25);
                 groupBox.MinimumSize = groupBox.Size;
                 tableForm.Controls[1].Height = groupBox.Height + 6;

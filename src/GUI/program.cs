@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NorroRo.GUI.UserControls;
 using NorroRo.Properties;
@@ -1185,8 +1186,8 @@ namespace NorroRo.GUI
                         combo1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                         table.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-                        table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.None) + table.ColumnHeadersHeight;
-                        table.Width = table.Columns.GetColumnsWidth(DataGridViewElementStates.None) + table.RowHeadersWidth + 2;
+                        table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + table.ColumnHeadersHeight;
+                        table.Width = table.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width) + table.RowHeadersWidth + 2;
                         label1.Top = table.Height + 30;
                         label1.Left = 48;
                         label1.Width = 250;
@@ -1334,8 +1335,8 @@ namespace NorroRo.GUI
                             table.Rows[3].Cells[1].Value = response.ParameterTree.ParameterValue.SMLValue.UnsignedValue.Value;
                             table.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                             groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-                            table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.None) + table.ColumnHeadersHeight;
-                            table.Width = table.Columns.GetColumnsWidth(DataGridViewElementStates.None) + table.RowHeadersWidth + 2;
+                            table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + table.ColumnHeadersHeight;
+                            table.Width = table.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width) + table.RowHeadersWidth + 2;
                             groupbox.Size = new Size(table.Width + 12, table.Height + 25);
                             groupbox.MinimumSize = groupbox.Size;
                             dlg1.Controls[2].Height = groupbox.Height + 6;
@@ -1557,12 +1558,12 @@ namespace NorroRo.GUI
                             table1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                             groupbox1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                             splitContainerSoftstart.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-                            table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.None) + table.ColumnHeadersHeight + 13;
-                            table.Width = table.Columns.GetColumnsWidth(DataGridViewElementStates.None) + table.RowHeadersWidth + 2;
+                            table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + table.ColumnHeadersHeight + 13;
+                            table.Width = table.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width) + table.RowHeadersWidth + 2;
                             groupbox.Size = new Size(table.Width + 12, table.Height + 25);
                             groupbox.MinimumSize = table.Size;
-                            table1.Height = table1.Rows.GetRowsHeight(DataGridViewElementStates.None) + table1.ColumnHeadersHeight + 26;
-                            table1.Width = table1.Columns.GetColumnsWidth(DataGridViewElementStates.None) + table1.RowHeadersWidth + 2;
+                            table1.Height = table1.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + table1.ColumnHeadersHeight + 26;
+                            table1.Width = table1.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width) + table1.RowHeadersWidth + 2;
                             groupbox1.Size = new Size(table1.Width + 12, table1.Height + 25);
                             groupbox1.MinimumSize = groupbox1.Size;
                             splitContainerSoftstart.Height = groupbox.Height + groupbox1.Height + 20;
@@ -1867,8 +1868,8 @@ namespace NorroRo.GUI
                         }
                         table.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-                        table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.None) + table.ColumnHeadersHeight;
-                        table.Width = table.Columns.GetColumnsWidth(DataGridViewElementStates.None) + table.RowHeadersWidth + 2;
+                        table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + table.ColumnHeadersHeight;
+                        table.Width = table.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width) + table.RowHeadersWidth + 2;
                         groupbox.Size = new Size(table.Width + 12, table.Height + 25);
                         groupbox.MinimumSize = groupbox.Size;
                         dlg1.Controls[2].Height = groupbox.Height + 6;
@@ -2047,8 +2048,8 @@ namespace NorroRo.GUI
                         }
                         table.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-                        table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.None) + table.ColumnHeadersHeight;
-                        table.Width = table.Columns.GetColumnsWidth(DataGridViewElementStates.None) + table.RowHeadersWidth + 2;
+                        table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + table.ColumnHeadersHeight;
+                        table.Width = table.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width) + table.RowHeadersWidth + 2;
                         groupbox.Size = new Size(table.Width + 12, table.Height + 25);
                         groupbox.MinimumSize = groupbox.Size;
                         dlg1.Controls[2].Height = groupbox.Height + 6;
@@ -2209,8 +2210,8 @@ namespace NorroRo.GUI
                         }
                         table.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-                        table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.None) + table.ColumnHeadersHeight;
-                        table.Width = table.Columns.GetColumnsWidth(DataGridViewElementStates.None) + table.RowHeadersWidth + 2;
+                        table.Height = table.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + table.ColumnHeadersHeight;
+                        table.Width = table.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width) + table.RowHeadersWidth + 2;
                         groupbox.Size = new Size(table.Width + 12, table.Height + 25);
                         groupbox.MinimumSize = groupbox.Size;
                         dlg1.Controls[2].Height = groupbox.Height + 6;

@@ -37,5 +37,24 @@ namespace NorroRo.Tests
             Device.Start("0x0A0102030411", "0x0A0102030412");
             Assert.Equal(Device.Addresses.OrderBy(a => a), DlgOptions.getGridModuleAddresses().OrderBy(a => a));
         }
+
+        [Fact]
+        public void EditDialogsAreSizedToTheirTable()
+        {
+            Device.Start();
+            using (Gui gui = new Gui())
+            {
+                int[] sizes = null;
+                Gui.Answer(f =>
+                {
+                    DataGridView table = (DataGridView)f.Controls[2].Controls[0].Controls[0].Controls[0];
+                    sizes = new[] { table.Width, table.Columns.Cast<DataGridViewColumn>().Sum(c => c.Width), table.Height, table.Rows.Cast<DataGridViewRow>().Sum(r => r.Height), f.ClientSize.Height, f.Controls[0].Bottom };
+                    f.DialogResult = DialogResult.Cancel;
+                    return true;
+                });
+                gui.DoubleClickNode("node_w_pq_ThreshOvercurrents");
+                Assert.True(sizes[0] > sizes[1] && sizes[2] > sizes[3] && sizes[4] >= sizes[5], string.Join(",", sizes));
+            }
+        }
     }
 }
