@@ -114,11 +114,14 @@ namespace NorroRo.Tests
                 // O1..O4, O5 NO/NC, O6 NO/NC
                 Assert.Equal(new[] { false, true, false, false, true, false, false, true }, shown);
 
-                // the EEG jobs now refuse
+                // the EEG jobs, and the reads of the fixed assignment (R12-R14), now refuse
                 Gui.Messages.Clear();
-                Gui.AnswerMessage();
-                gui.DoubleClickNode("node_x_fim_EEG_IncreaseAPL");
-                Assert.Equal(Resources.msg_fim_Encoding_EEG, Gui.Messages.Single());
+                foreach (string node in new[] { "node_x_fim_EEG_IncreaseAPL", "node_r_fim_EEG_Softstart", "node_r_fim_EEG_APL", "node_r_fim_EEG_RPC" })
+                {
+                    Gui.AnswerMessage();
+                    gui.DoubleClickNode(node);
+                }
+                Assert.Equal(Enumerable.Repeat(Resources.msg_fim_Encoding_EEG, 4), Gui.Messages);
             }
         }
 
