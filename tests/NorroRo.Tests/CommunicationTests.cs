@@ -15,12 +15,6 @@ namespace NorroRo.Tests
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
         }
 
-        private static string[] Rows(Gui gui)
-        {
-            return Gui.OnUi(() => ((DataGridView)gui.Shown).Rows.Cast<DataGridViewRow>()
-                .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value == null ? "" : c.Value.ToString()))).ToArray());
-        }
-
         /// <summary>C01 with fw.xml, then C02 with the defaults (index 0, immediate); the device then runs the file's version</summary>
         private static void DownloadAndActivateFirmware(Gui gui)
         {
@@ -33,7 +27,7 @@ namespace NorroRo.Tests
             gui.Click("menuItemCommunication_FWUpdate_Activation");
             Assert.Equal(new[] { Resources.msg_WriteSuccess_fw, Resources.msg_Activation_fw_Success }, Gui.Messages);
             gui.DoubleClickNode("node_r_DeviceId");
-            Assert.Contains(Rows(gui), r => r.Contains("02.00.0000.00"));
+            Assert.Contains(gui.Rows, r => r.Contains("02.00.0000.00"));
         }
 
         [Fact]
@@ -44,7 +38,7 @@ namespace NorroRo.Tests
             {
                 DownloadAndActivateFirmware(gui);
                 gui.Click("menuItemCommunication_FWUpdate_EventLog");
-                Assert.Contains(Rows(gui), r => r.Contains("02.00.0000.00"));
+                Assert.Contains(gui.Rows, r => r.Contains("02.00.0000.00"));
 
                 // a transfer interrupted after blocks 3 and 2 resumes with block 1
                 Device.Start(data =>
@@ -80,8 +74,8 @@ namespace NorroRo.Tests
                 Gui.AnswerMessage();
                 gui.Click("menuItemCommunication_ParameterSet_Read");
                 Assert.StartsWith(Resources.msg_Readout_ps_Success, Gui.Messages.Single());
-                Assert.Equal(41, Rows(gui).Length);
-                Assert.Contains(Rows(gui), r => r == Resources.uc_pq_Settings_ThreshCritUndervoltage + "|-15");
+                Assert.Equal(41, gui.Rows.Length);
+                Assert.Contains(gui.Rows, r => r == Resources.uc_pq_Settings_ThreshCritUndervoltage + "|-15");
 
                 // R30: the export button writes the shown table, tab-separated
                 Gui.ChooseFile(export);
@@ -125,7 +119,7 @@ namespace NorroRo.Tests
         {
             Device.Use(device);
             gui.DoubleClickNode("node_r_DeviceId");
-            return Rows(gui)[3];
+            return gui.Rows[3];
         }
 
         [Fact]
@@ -144,7 +138,7 @@ namespace NorroRo.Tests
                 Assert.All(new[] { 0, 1 }, d => Assert.Contains("02.00.0000.00", Version(gui, d)));
                 // the last module read is the one that was skipped: its update log has no entry of the file
                 gui.Click("menuItemCommunication_FWUpdate_EventLog");
-                Assert.DoesNotContain(Rows(gui), r => r.Contains("02.00.0000.00"));
+                Assert.DoesNotContain(gui.Rows, r => r.Contains("02.00.0000.00"));
             }
         }
 

@@ -8,11 +8,6 @@ namespace NorroRo.Tests
 {
     public class ExecuteNodeTests
     {
-        private static DataGridView Grid(Gui gui)
-        {
-            return (DataGridView)gui.Shown;
-        }
-
         private static void SetEncoding(Gui gui, bool binary)
         {
             Gui.Edit(group => ((RadioButton)group.Controls[binary ? 0 : 1]).Checked = true);
@@ -110,7 +105,7 @@ namespace NorroRo.Tests
                 });
                 gui.DoubleClickNode("node_x_fim_bin_SetOutputsBinaryCoding");
                 Color on = Resources.output_on.GetPixel(8, 8);
-                bool[] shown = Gui.OnUi(() => Grid(gui).Rows[0].Cells.Cast<DataGridViewCell>().Select(c => ((Bitmap)c.Value).GetPixel(8, 8) == on).ToArray());
+                bool[] shown = Gui.OnUi(() => gui.Grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => ((Bitmap)c.Value).GetPixel(8, 8) == on).ToArray());
                 // O1..O4, O5 NO/NC, O6 NO/NC
                 Assert.Equal(new[] { false, true, false, false, true, false, false, true }, shown);
 
@@ -135,7 +130,7 @@ namespace NorroRo.Tests
                 Gui.AnswerMessage();
                 gui.DoubleClickNode("node_x_pq_DeletePhaseFailureRegisters");
                 gui.DoubleClickNode("node_r_pq_PhaseFailures");
-                Assert.All(Gui.OnUi(() => Grid(gui).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray()), v => Assert.StartsWith("0", v));
+                Assert.All(Gui.OnUi(() => gui.Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray()), v => Assert.StartsWith("0", v));
 
                 Gui.AnswerMessage();
                 Gui.AnswerMessage();

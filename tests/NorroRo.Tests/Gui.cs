@@ -190,6 +190,24 @@ namespace NorroRo.Tests
             get { return OnUi(() => Panel.Controls[0].Controls[0].Controls[0]); }
         }
 
+        /// <summary>the table that a job shows in the right panel</summary>
+        public DataGridView Grid
+        {
+            get { return OnUi(() => (DataGridView)Panel.Controls.OfType<UserControl>().First().Controls[0].Controls[0]); }
+        }
+
+        /// <summary>the shown table's cells as text, a row each</summary>
+        public string[][] Cells
+        {
+            get { return OnUi(() => Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value == null ? "" : c.Value.ToString()).ToArray()).ToArray()); }
+        }
+
+        /// <summary>the shown table's rows, their cells joined by "|"</summary>
+        public string[] Rows
+        {
+            get { return Cells.Select(r => string.Join("|", r)).ToArray(); }
+        }
+
         public void Dispose()
         {
             OnUi(() => { Main.Close(); Main.Dispose(); });

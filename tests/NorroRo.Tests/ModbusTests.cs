@@ -9,12 +9,6 @@ namespace NorroRo.Tests
 {
     public class ModbusTests
     {
-        private static string[] Rows(Gui gui)
-        {
-            return Gui.OnUi(() => ((DataGridView)gui.Shown).Rows.Cast<DataGridViewRow>()
-                .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value == null ? "" : c.Value.ToString()))).ToArray());
-        }
-
         [Fact]
         public void ModbusParametersAreSetAndChecked()
         {
@@ -71,7 +65,7 @@ namespace NorroRo.Tests
                 Gui.AnswerMessage();
                 gui.Click("menuItemModbusFieldDeviceMapping_Write");
                 Assert.Equal(Resources.msg_WriteSuccess_FieldDeviceMapping, Gui.Messages.Single());
-                string[] rows = Rows(gui);
+                string[] rows = gui.Rows;
                 Assert.Equal(44, rows.Length);
                 Assert.StartsWith("0|200|300|16|", rows[0]);
                 Assert.EndsWith("|5", rows[0]);
@@ -95,7 +89,7 @@ namespace NorroRo.Tests
                 Gui.AnswerMessage();
                 gui.Click("menuItemModbusFieldDeviceMapping_Delete");
                 Assert.Equal(Resources.msg_DeleteFieldDeviceMapping_Success, Gui.Messages.Single());
-                Assert.All(Rows(gui), r => Assert.Contains("-", r.Split('|')));
+                Assert.All(gui.Rows, r => Assert.Contains("-", r.Split('|')));
             }
         }
     }

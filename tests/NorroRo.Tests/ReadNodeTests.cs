@@ -9,16 +9,6 @@ namespace NorroRo.Tests
 {
     public class ReadNodeTests
     {
-        private static DataGridView Grid(Control panel)
-        {
-            return (DataGridView)panel.Controls.OfType<UserControl>().First().Controls[0].Controls[0];
-        }
-
-        private static string[][] Cells(Gui gui)
-        {
-            return Gui.OnUi(() => Grid(gui.Panel).Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value == null ? "" : c.Value.ToString()).ToArray()).ToArray());
-        }
-
         [Fact]
         public void DeviceIdentityShowsTheDevicesValues()
         {
@@ -26,7 +16,7 @@ namespace NorroRo.Tests
             using (Gui gui = new Gui())
             {
                 gui.DoubleClickNode("node_r_DeviceId");
-                string[][] rows = Cells(gui);
+                string[][] rows = gui.Cells;
                 Assert.Contains(rows, r => r.Contains("0x0A0102030405"));
                 Assert.Contains(rows, r => r.Contains("Netzmodul"));
                 Assert.Contains(rows, r => r.Contains("\\01.02.0003") || r.Contains("01.02.0003"));
@@ -40,7 +30,7 @@ namespace NorroRo.Tests
             using (Gui gui = new Gui())
             {
                 gui.DoubleClickNode("node_r_StatusWord");
-                Assert.Contains(Cells(gui), r => r.Contains("Netzmodul"));
+                Assert.Contains(gui.Cells, r => r.Contains("Netzmodul"));
                 gui.DoubleClickNode("node_r_ErrorRegister");
                 Assert.Equal("Kein Fehler", Gui.OnUi(() => gui.Panel.Controls[0].Controls[0].Controls[0].Text.Trim()));
             }
@@ -53,14 +43,14 @@ namespace NorroRo.Tests
             using (Gui gui = new Gui())
             {
                 gui.DoubleClickNode("node_r_log_LogOverUndervoltage");
-                Assert.Equal(2, Cells(gui).Length);
-                Assert.Contains(Cells(gui), r => r.Contains("255.1"));
+                Assert.Equal(2, gui.Cells.Length);
+                Assert.Contains(gui.Cells, r => r.Contains("255.1"));
                 gui.DoubleClickNode("node_r_log_Bridging");
-                Assert.Contains(Cells(gui), r => r.Contains("42"));
+                Assert.Contains(gui.Cells, r => r.Contains("42"));
                 foreach (string log in new[] { "node_r_log_LogPhaseFailure", "node_r_log_LogPhaseAngleMonitor", "node_r_log_LogOvercurrent", "node_r_log_LogPlugAndPlay", "node_r_log_LogFirmwareUpdate" })
                 {
                     gui.DoubleClickNode(log);
-                    Assert.Single(Cells(gui));
+                    Assert.Single(gui.Cells);
                 }
                 Assert.Empty(Gui.Messages);
             }
@@ -103,17 +93,17 @@ namespace NorroRo.Tests
                 {
                     ReadEntries(choice);
                     gui.DoubleClickNode("node_r_p_MDP");
-                    Assert.Equal(96, Cells(gui).Length);
+                    Assert.Equal(96, gui.Cells.Length);
                 }
-                Assert.Equal(NorroRo.Properties.Resources.mdp_0x0100200700FF, Gui.OnUi(() => Grid(gui.Panel).Columns[3].Name));
-                Assert.Equal("230.5", Cells(gui)[0][3]);
+                Assert.Equal(NorroRo.Properties.Resources.mdp_0x0100200700FF, Gui.OnUi(() => gui.Grid.Columns[3].Name));
+                Assert.Equal("230.5", gui.Cells[0][3]);
 
                 ReadEntries(8);
                 gui.DoubleClickNode("node_r_p_MDP");
-                Assert.Equal("99999100", Cells(gui).Single()[1]);
+                Assert.Equal("99999100", gui.Cells.Single()[1]);
                 ReadEntries(7);
                 gui.DoubleClickNode("node_r_p_MDP");
-                Assert.Equal("99913600", Cells(gui).Single()[1]);
+                Assert.Equal("99913600", gui.Cells.Single()[1]);
 
                 // R30: the export button writes the table; the status-word column holds the raw status word
                 string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
@@ -121,7 +111,7 @@ namespace NorroRo.Tests
                 Gui.AnswerMessage();
                 Gui.OnUi(() => gui.Panel.Controls.OfType<Button>().Single().PerformClick());
                 Assert.Equal(NorroRo.Properties.Resources.msg_ExportSucceeded, Gui.Messages.Single());
-                Assert.StartsWith(string.Join("\t", Cells(gui).Single().Take(2)) + "\t128\t230.5\t", File.ReadAllLines(file)[1]);
+                Assert.StartsWith(string.Join("\t", gui.Cells.Single().Take(2)) + "\t128\t230.5\t", File.ReadAllLines(file)[1]);
                 Gui.Messages.Clear();
 
                 // a user-defined range: from after to is refused, then the last three hours
@@ -131,7 +121,7 @@ namespace NorroRo.Tests
                 ReadEntries(6, now.AddHours(-3), now);
                 gui.DoubleClickNode("node_r_p_MDP");
                 Assert.Equal(NorroRo.Properties.Resources.msg_TimeDiffInvalid, Gui.Messages.Single());
-                Assert.InRange(Cells(gui).Length, 11, 12);
+                Assert.InRange(gui.Cells.Length, 11, 12);
 
                 // R29: the status-word button opens the decoded status word
                 int bits = 0;
@@ -141,7 +131,7 @@ namespace NorroRo.Tests
                     f.DialogResult = DialogResult.Cancel;
                     return true;
                 });
-                Gui.OnUi(() => typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid(gui.Panel), new object[] { new DataGridViewCellEventArgs(2, 0) }));
+                Gui.OnUi(() => typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gui.Grid, new object[] { new DataGridViewCellEventArgs(2, 0) }));
                 Assert.Equal(36, bits);
             }
         }
@@ -154,7 +144,7 @@ namespace NorroRo.Tests
             using (Gui gui = new Gui())
             {
                 gui.DoubleClickNode("node_r_log_LogIOStatusChange");
-                Assert.Equal(2, Cells(gui).Length);
+                Assert.Equal(2, gui.Cells.Length);
                 Gui.ChooseFile(file);
                 Gui.OnUi(() => gui.Panel.Controls.OfType<Button>().Single().PerformClick());
                 string[] lines = File.ReadAllText(file).Split('\n');
@@ -171,9 +161,9 @@ namespace NorroRo.Tests
             using (Gui gui = new Gui())
             {
                 gui.DoubleClickNode("node_r_fim_StatusInputs");
-                Assert.Equal(5, Gui.OnUi(() => Grid(gui.Panel).Columns.Count));
+                Assert.Equal(5, Gui.OnUi(() => gui.Grid.Columns.Count));
                 gui.DoubleClickNode("node_r_log_AlarmRegister");
-                Assert.Equal(40, Cells(gui).Length);
+                Assert.Equal(40, gui.Cells.Length);
                 Assert.Empty(Gui.Messages);
             }
         }

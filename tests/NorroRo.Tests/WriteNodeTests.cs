@@ -7,11 +7,6 @@ namespace NorroRo.Tests
 {
     public class WriteNodeTests
     {
-        private static object Cell(Gui gui, int row)
-        {
-            return Gui.OnUi(() => ((DataGridView)gui.Panel.Controls[0].Controls[0].Controls[0]).Rows[row].Cells[1].Value);
-        }
-
         [Fact]
         public void BridgingTimeoutAcceptsTheWholeRangeOfItsMessage()
         {
@@ -34,19 +29,14 @@ namespace NorroRo.Tests
                 Gui.Edit(group => ((DataGridView)group.Controls[0]).Rows[1].Cells[1].Value = "12");
                 gui.DoubleClickNode("node_w_pq_SettingsCurrentQuality");
                 gui.DoubleClickNode("node_r_pq_SettingsCurrentQuality");
-                Assert.Equal("12", Cell(gui, 1).ToString());
+                Assert.Equal("12", gui.Cells[1][1]);
 
                 Gui.Edit(group => ((DataGridView)group.Controls[0]).Rows[0].Cells[1].Value = "-40");
                 gui.DoubleClickNode("node_w_pq_ThreshPhaseAngles");
                 gui.DoubleClickNode("node_r_pq_ThreshPhaseAngles");
-                Assert.Equal("-40", Cell(gui, 0).ToString());
+                Assert.Equal("-40", gui.Cells[0][1]);
                 Assert.Empty(Gui.Messages);
             }
-        }
-
-        private static string[] Column(Gui gui, int column)
-        {
-            return Gui.OnUi(() => ((DataGridView)gui.Shown).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value == null ? "" : r.Cells[column].Value.ToString()).ToArray());
         }
 
         [Fact]
@@ -89,13 +79,13 @@ namespace NorroRo.Tests
                 gui.DoubleClickNode("node_w_fim_Softstart");
                 Assert.StartsWith(NorroRo.Properties.Resources.msg_Boundaries_Values, Gui.Messages.Single());
                 Assert.Contains(string.Format(NorroRo.Properties.Resources.msg_Boundaries_Values_Template, NorroRo.Properties.Resources.tbl_Softstart_StartConditionNumPhases, 3, 0), Gui.Messages.Single());
-                string[] softstart = Column(gui, 1);
-                Assert.Equal("10", softstart[0]);
-                Assert.Equal("2", softstart[2]);
+                string[][] softstart = gui.Cells;
+                Assert.Equal("10", softstart[0][1]);
+                Assert.Equal("2", softstart[2][1]);
 
                 Gui.Edit(group => ((DataGridView)group.Controls[0]).Rows[3].Cells[1].Value = "55");
                 gui.DoubleClickNode("node_w_pq_ThreshOvercurrents");
-                Assert.Equal("55", Column(gui, 1)[3]);
+                Assert.Equal("55", gui.Cells[3][1]);
             }
         }
 
@@ -116,7 +106,7 @@ namespace NorroRo.Tests
                 gui.DoubleClickNode("node_w_fim_bin_Softstart");
                 Gui.Edit(group => ((DataGridView)group.Controls[0]).Rows[0].Cells[1].Value = "2");
                 gui.DoubleClickNode("node_w_fim_EEG_Softstart");
-                Assert.Equal("2", Column(gui, 1)[0]);
+                Assert.Equal("2", gui.Cells[0][1]);
 
                 Gui.Edit(group => ((RadioButton)group.Controls[0]).Checked = true);
                 gui.DoubleClickNode("node_w_fim_OutputEncoding");
