@@ -672,10 +672,10 @@ namespace NorroRo.GUI
             // the saved counts load again without range errors.
             Settings.Instance.FWBlocksCount = trackBarFWBlocksCount.Value;
             Settings.Instance.MDPBlocksCount = trackBarMDPBlocksCount.Value;
-            // Save persists the fields set here and in parseSettings; only after that is the form
-            // disposed and closed.
+            // Save persists the fields set here and in parseSettings; only after that is the modal
+            // form closed.
             Settings.Instance.Save();
-            Dispose();
+            Close();
         }
 
         /// <summary>

@@ -64,6 +64,11 @@ namespace NorroRo.Tests
                 Assert.Equal(Device.Addresses[0], Settings.Instance.IP_Destination);
                 Assert.Equal("0x0A0102030411", Settings.Instance.ServerID_Access);
 
+                // after Speichern the main window is enabled again and a job reads the picked device
+                Assert.True(Gui.OnUi(() => gui.Main.Enabled));
+                gui.DoubleClickNode("node_r_DeviceId");
+                Assert.Contains(gui.Rows, r => r.Contains("0x0A0102030411"));
+
                 // Abbrechen stores nothing
                 Options(f => { Get<TextBox>(f, "textBoxTimeout").Text = "5000"; return true; }, "buttonCancel");
                 gui.Click("menuItemTools_Options");
