@@ -84,9 +84,9 @@ namespace NorroRo.SML_Communication
 
             foreach (byte[] recBytes in recBytesList)
             {
-                if (recBytes.Length >= 4)
+                if (recBytes.Length > 0)
                 {
-                    if (recBytes[0] == 0x1b && recBytes[1] == 0x1b && recBytes[2] == 0x1b && recBytes[3] == 0x1b)
+                    if (recBytes.Length >= 5 && recBytes[0] == 0x1b && recBytes[1] == 0x1b && recBytes[2] == 0x1b && recBytes[3] == 0x1b && recBytes[4] != 0x1a)
                         stringList.Add(Encoding.ASCII.GetString(SecureASCII(recBytes.ToList()).ToArray()));
                     else
                         stringList[stringList.Count - 1] += Encoding.ASCII.GetString(SecureASCII(recBytes.ToList()).ToArray());
@@ -138,7 +138,7 @@ namespace NorroRo.SML_Communication
 
             foreach (byte[] recBytes in recBytesList)
             {
-                if (recBytes[0] == 0x1b && recBytes[1] == 0x1b && recBytes[2] == 0x1b && recBytes[3] == 0x1b)
+                if (recBytes.Length >= 5 && recBytes[0] == 0x1b && recBytes[1] == 0x1b && recBytes[2] == 0x1b && recBytes[3] == 0x1b && recBytes[4] != 0x1a)
                     stringList.Add(Encoding.ASCII.GetString(SecureASCII(recBytes.ToList()).ToArray()));
                 else
                     stringList[stringList.Count - 1] += Encoding.ASCII.GetString(SecureASCII(recBytes.ToList()).ToArray());
@@ -287,7 +287,7 @@ namespace NorroRo.SML_Communication
                 if (recBytesList[recBytesList.Count - 1].Length >= 8)
                 {
                     int end = recBytesList[recBytesList.Count - 1].Length - 4;
-                    if (recBytesList[recBytesList.Count - 1][end] == 0x1a && recBytesList[recBytesList.Count - 1][end - 1] == 0x1b && recBytesList[recBytesList.Count - 1][end - 2] == 0x1b && recBytesList[recBytesList.Count - 1][end - 3] == 0x1b && recBytesList[recBytesList.Count - 1][end - 4] == 0x1b && recBytesList[recBytesList.Count - 1][end - 5] != 0x1b)
+                    if (recBytesList[recBytesList.Count - 1][end] == 0x1a && recBytesList[recBytesList.Count - 1][end - 1] == 0x1b && recBytesList[recBytesList.Count - 1][end - 2] == 0x1b && recBytesList[recBytesList.Count - 1][end - 3] == 0x1b && recBytesList[recBytesList.Count - 1][end - 4] == 0x1b && (end == 4 || recBytesList[recBytesList.Count - 1][end - 5] != 0x1b))
                     {
                         tcpSocket.Close();
                         return recBytesList;
@@ -360,7 +360,7 @@ namespace NorroRo.SML_Communication
                 if (waitingCounter == 60)
                 {
                     //if message is complete
-                    if (recBytesList[recBytesList.Count - 1].Length >= 8)
+                    if (recBytesList.Count > 0 && recBytesList[recBytesList.Count - 1].Length >= 8)
                     {
                         int end = recBytesList[recBytesList.Count - 1].Length - 4;
                         if (recBytesList[recBytesList.Count - 1][end] == 0x1a &&
@@ -368,7 +368,7 @@ namespace NorroRo.SML_Communication
                             recBytesList[recBytesList.Count - 1][end - 2] == 0x1b &&
                             recBytesList[recBytesList.Count - 1][end - 3] == 0x1b &&
                             recBytesList[recBytesList.Count - 1][end - 4] == 0x1b &&
-                            recBytesList[recBytesList.Count - 1][end - 5] != 0x1b)
+                            (end == 4 || recBytesList[recBytesList.Count - 1][end - 5] != 0x1b))
                         {
                             tcpSocket.Close();
                             return recBytesList;

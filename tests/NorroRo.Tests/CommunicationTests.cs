@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using NorroRo.Properties;
@@ -50,6 +51,18 @@ namespace NorroRo.Tests
                 });
                 Gui.Messages.Clear();
                 DownloadAndActivateFirmware(gui);
+
+                // answers whose end sequence arrives as a chunk of its own, read at once and with the delayed read
+                TcpListener relay = Device.SplitEndSequence();
+                Gui.Messages.Clear();
+                gui.DoubleClickNode("node_r_DeviceId");
+                Assert.Contains(gui.Rows, r => r.Contains("02.00.0000.00"));
+                Gui.Edit(group => { });
+                Gui.Edit(group => { });
+                Gui.AnswerMessage();
+                gui.Click("menuItemCommunication_FWUpdate_Activation");
+                Assert.Equal(Resources.msg_Activation_fw_Success, Gui.Messages.Single());
+                relay.Stop();
 
                 // a file that is not an FW update
                 Gui.Messages.Clear();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -59,6 +60,49 @@ namespace NorroRo.Tests
             s.CommandDelay = 0;
             s.ConnectionTimeout = 3000;
             s.FWBlocksCount = 2;
+        }
+
+        /// <summary>
+        /// puts a relay on 127.0.0.90 in front of the current device that sends each answer's last 8 bytes (the end
+        /// sequence) as a TCP chunk of their own, 1.5 s later, and points the settings at it
+        /// </summary>
+        public static TcpListener SplitEndSequence()
+        {
+            TcpListener relay = new TcpListener(IPAddress.Parse("127.0.0.90"), 7259);
+            relay.Start();
+            string device = Settings.Instance.IP_Destination;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (TcpClient program = relay.AcceptTcpClient())
+                        using (TcpClient target = new TcpClient(device, 7259))
+                        {
+                            byte[] request = Frame(program.GetStream());
+                            target.GetStream().Write(request, 0, request.Length);
+                            byte[] answer = Frame(target.GetStream());
+                            program.GetStream().Write(answer, 0, answer.Length - 8);
+                            Thread.Sleep(1500);
+                            program.GetStream().Write(answer, answer.Length - 8, 8);
+                        }
+                }
+                catch (System.Exception)
+                {
+                    // the test has stopped the relay, or a side has closed its connection
+                }
+            }) { IsBackground = true }.Start();
+            Settings.Instance.IP_Destination = "127.0.0.90";
+            return relay;
+        }
+
+        /// <summary>reads up to the end sequence 1B1B1B1B 1A and its three bytes</summary>
+        private static byte[] Frame(NetworkStream stream)
+        {
+            List<byte> frame = new List<byte>();
+            while (frame.Count < 8 || frame[frame.Count - 4] != 0x1a || frame.Skip(frame.Count - 8).Take(4).Any(b => b != 0x1b))
+                frame.Add(checked((byte)stream.ReadByte()));
+            return frame.ToArray();
         }
 
         /// <summary>points the settings at one of the running devices, as a user picks it in the options</summary>
