@@ -157,11 +157,10 @@ namespace NorroRo.Utilities
             try
             {
                 XmlSerializer deserializer = new XmlSerializer(typeof(Settings));
-                FileStream load = new FileStream(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + SETTINGSFILEPATH, FileMode.Open);
-
-                s = (Settings)deserializer.Deserialize(load);
-
-                load.Close();
+                using (FileStream load = new FileStream(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + SETTINGSFILEPATH, FileMode.Open))
+                {
+                    s = (Settings)deserializer.Deserialize(load);
+                }
 
                 SettingsLoaded = true;
             }
@@ -189,7 +188,7 @@ namespace NorroRo.Utilities
             }
             catch (System.Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message, Resources.settings_Invalid_SaveFailed, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }
