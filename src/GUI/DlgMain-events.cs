@@ -547,6 +547,10 @@ namespace NorroRo.GUI
             {
               MessageBox.Show(Properties.Resources.msg_RestartDevice_Success);
             }
+            else if (!reportAttentionResponse(response.AttentionNo.Value))
+            {
+              MessageBox.Show(response.AttentionNo.Value, Properties.Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
           }
         }
       }

@@ -499,7 +499,7 @@ namespace NorroRo.GUI
                   Read_modbus_FieldDeviceMapping();
                 }
                 
-                e.Result = Properties.Resources.msg_WriteSuccess_FieldDeviceMapping;
+                e.Result = attentionResponse == "" ? Properties.Resources.msg_WriteSuccess_FieldDeviceMapping : attentionResponse;
               }
               else
               {

@@ -15,12 +15,13 @@ namespace NorroRo.GUI
 		{
 			// Cutting at the last backslash (or slash, under Mono) drops the final folder, so C:\Data\Co\App\1.0 becomes
 			// C:\Data\Co\App, and the resource name is appended with no separator added.
-			StreamWriter file =
-				File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log);
-			file.Write(ex.Message + Environment.NewLine + Environment.NewLine);
-			file.Write((ex.ToString() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine));
-			file.Flush();
-			file.Close();
+			using (StreamWriter file =
+				File.AppendText(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + Resources.file_log))
+			{
+				file.Write(ex.Message + Environment.NewLine + Environment.NewLine);
+				file.Write((ex.ToString() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine));
+				file.Flush();
+			}
 		}
 
 		protected override void Dispose(bool disposing)

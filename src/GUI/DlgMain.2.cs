@@ -202,6 +202,7 @@ namespace NorroRo.GUI
                             break;
                         }
                     }
+                    dlgEdit.Dispose();
 
                     if (isDataValid)
                     {
@@ -311,7 +312,7 @@ namespace NorroRo.GUI
                             }
 
                             //separate into list, remove unnecessary stuff
-                            List<string> tmpStringList = filecontent.Split(new string[] { "\r\n" }, StringSplitOptions.None).ToList();
+                            List<string> tmpStringList = filecontent.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None).ToList();
                             List<string> deviceMapping_Read_tmpList = new List<string>();
                             List<DeviceMappingEntry> deviceMapping_Read_List_Type0 = new List<DeviceMappingEntry>();
                             List<DeviceMappingEntry> deviceMapping_Read_List_Type1 = new List<DeviceMappingEntry>();
@@ -353,7 +354,7 @@ namespace NorroRo.GUI
                                                     throw new FormatException();
                                                 }
                                             }
-                                            catch (FormatException)
+                                            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                                             {
                                                 isValid = false;
                                                 //show error message
@@ -368,7 +369,7 @@ namespace NorroRo.GUI
                                                     throw new FormatException();
                                                 }
                                             }
-                                            catch (FormatException)
+                                            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                                             {
                                                 isValid = false;
                                                 //show error message
@@ -383,7 +384,7 @@ namespace NorroRo.GUI
                                                     throw new FormatException();
                                                 }
                                             }
-                                            catch (FormatException)
+                                            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                                             {
                                                 isValid = false;
                                                 //show error message
@@ -398,7 +399,7 @@ namespace NorroRo.GUI
                                                     throw new FormatException();
                                                 }
                                             }
-                                            catch (FormatException)
+                                            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                                             {
                                                 isValid = false;
                                                 //show error message
@@ -413,7 +414,7 @@ namespace NorroRo.GUI
                                                     throw new FormatException();
                                                 }
                                             }
-                                            catch (FormatException)
+                                            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                                             {
                                                 isValid = false;
                                                 //show error message
@@ -432,7 +433,7 @@ namespace NorroRo.GUI
                                                     throw new ArgumentException();
                                                 }
                                             }
-                                            catch (FormatException)
+                                            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                                             {
                                                 isValid = false;
                                                 //show error message
@@ -474,7 +475,7 @@ namespace NorroRo.GUI
 
                                     }
                                     //wrong range for field id
-                                    catch (FormatException)
+                                    catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                                     {
                                         isValid = false;
                                         //show error message and stop
@@ -641,6 +642,7 @@ namespace NorroRo.GUI
                             }
                         }
                     }
+                    dlgEdit.Dispose();
                 }
                 else
                 {

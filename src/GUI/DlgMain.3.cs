@@ -166,6 +166,7 @@ namespace NorroRo.GUI {
                             }
                         } // User click button but not "OK", exit
                     }
+                    dialog.Dispose();
                 } else {
                     MessageBox.Show(MyResources.msg_IPMode, MyResources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
@@ -324,6 +325,7 @@ namespace NorroRo.GUI {
                         }
                     } // User click button but not "OK", exit
                 }
+                dialog.Dispose();
             } catch (Exception ex) {
                 MessageBox.Show(MyResources.msg_Error_Communication, MyResources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 WriteExceptionToLogFile(ex);

@@ -149,7 +149,7 @@ namespace NorroRo.GUI
                     l_DataGridView_softstartcombinations.Rows[r].Cells[0].Value = r + 1;
                     for (int c = 0; c < 6; c++)
                     {
-                        l_DataGridView_softstartcombinations.Columns[r].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                        l_DataGridView_softstartcombinations.Columns[c + 1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                         if ((l_combinations_split[r] & (UInt64)Math.Pow(2, c)) != 0)
                         {
                             l_DataGridView_softstartcombinations.Rows[r].Cells[c + 1].Value = Properties.Resources.output_on;

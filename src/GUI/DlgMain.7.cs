@@ -208,7 +208,7 @@ namespace NorroRo.GUI
 
         private void ShowStatusWord(object sender, DataGridViewCellEventArgs e)
         {
-            if ( ((DataGridView)sender).Columns[e.ColumnIndex].Name == Resources.node_r_StatusWord_Text && e.RowIndex >= 0 )
+            if ( e.ColumnIndex >= 0 && ((DataGridView)sender).Columns[e.ColumnIndex].Name == Resources.node_r_StatusWord_Text && e.RowIndex >= 0 )
             {
                 ulong StatusWord = (UInt64)(((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Tag);
 
@@ -296,6 +296,7 @@ namespace NorroRo.GUI
 				tableForm.StartPosition = FormStartPosition.CenterParent;
                 DialogResult result = tableForm.ShowDialog();
                 tableForm.StartPosition = FormStartPosition.Manual;
+                tableForm.Dispose();
             }
         }
         #endregion

@@ -406,13 +406,14 @@ namespace NorroRo.GUI
                     {
                         if (sMLMessage.MessageBody[0].GetType() == typeof(GetProcParameterResponse))
                         {
+                            i++;
                             GetProcParameterResponse tmpGetProcParameterResponse = (GetProcParameterResponse)sMLMessage.MessageBody[0];
                             string moduleType = tmpGetProcParameterResponse.ParameterTree.ChildList[0].ParameterValue.SMLValue.OctetStringValue.Value;
                             // Only modules whose first parameter child equals the grid-module
                             // resource value are collected; every other module type is ignored.
+                            // i counts every response, as in fillDeviceList, so it selects the sender of this one.
                             if (moduleType == Resources.ModuleType_GridModule_OBIS)
                             {
-                                i++;
                                 gridModuleAddresses.Add(remoteEndPointSender[i]);
                             }
                         }
@@ -565,9 +566,9 @@ namespace NorroRo.GUI
             String tmp = Resources.settings_Invalid;
             try
             {
-                // Only whether the parse succeeds matters here; the values are parsed again when
-                // they are stored.
-                int timeout = Int32.Parse(textBoxTimeout.Text);
+                // Only whether the parse succeeds matters here: a value must fit both Int32 (the
+                // delays are cast to int) and UInt32 (the type stored); it is parsed again then.
+                uint timeout = Convert.ToUInt32(Int32.Parse(textBoxTimeout.Text));
             }
             catch
             {
@@ -575,7 +576,7 @@ namespace NorroRo.GUI
             }
             try
             {
-                int communicationDelay = Int32.Parse(textBoxCommunicationDelay.Text);
+                uint communicationDelay = Convert.ToUInt32(Int32.Parse(textBoxCommunicationDelay.Text));
             }
             catch
             {
@@ -583,7 +584,7 @@ namespace NorroRo.GUI
             }
             try
             {
-                int commandDelay = Int32.Parse(textBoxCommandDelay.Text);
+                uint commandDelay = Convert.ToUInt32(Int32.Parse(textBoxCommandDelay.Text));
             }
             catch
             {
@@ -591,7 +592,7 @@ namespace NorroRo.GUI
             }
             try
             {
-                int SearchTimeout = Int32.Parse(comboBoxDeviceSearchTimeout.Text);
+                uint SearchTimeout = Convert.ToUInt32(Int32.Parse(comboBoxDeviceSearchTimeout.Text));
             }
             catch
             {

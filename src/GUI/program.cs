@@ -19,6 +19,8 @@ namespace NorroRo.GUI
                 List<_SML_Message> MessageList = new List<_SML_Message>();
                 if (e.Node.FirstNode == null)
                 {
+                    foreach (Control shown in splitContainerConfiguration.Panel2.Controls.Cast<Control>().ToArray())
+                        shown.Dispose();
                     splitContainerConfiguration.Panel2.Controls.Clear();
                     if (e.Node.Name == Resources.node_r_DeviceId)
                     {
@@ -998,6 +1000,7 @@ namespace NorroRo.GUI
                                 }
                             }
                         }
+                        dlg1.Dispose();
                     }
                     else if (e.Node.Name == Resources.node_r_fim_StatusOutputs)
                     {
@@ -1543,7 +1546,7 @@ namespace NorroRo.GUI
                                 table1.Rows[i].Cells[0].Value = i + 1;
                                 for (int j = 0; j < 6; j++)
                                 {
-                                    table1.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                                    table1.Columns[j + 1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                                     table1.Rows[i].Cells[j + 1].Value = (combinations[i] & (ulong)Math.Pow(2, j)) != 0;
                                 }
                                 if ((combinations[i] & (ulong)Math.Pow(2, 7)) != 0)

@@ -90,6 +90,14 @@ namespace NorroRo.Tests
                 gui.Click("menuItemModbusFieldDeviceMapping_Delete");
                 Assert.Equal(Resources.msg_DeleteFieldDeviceMapping_Success, Gui.Messages.Single());
                 Assert.All(gui.Rows, r => Assert.Contains("-", r.Split('|')));
+
+                // a device that refuses the activation
+                Device.Start(data => data.Elements("node").Single(n => (string)n.Attribute("name") == Resources.node_x_modbus_DeviceMapping_Activate).Remove());
+                Gui.Messages.Clear();
+                Gui.ChooseFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "mapping.csv"));
+                Gui.AnswerMessage();
+                gui.Click("menuItemModbusFieldDeviceMapping_Write");
+                Assert.Equal("0x8181C7C7FE0A", Gui.Messages.Single());
             }
         }
     }

@@ -33,8 +33,11 @@ namespace NorroRo.Tests
         [Fact]
         public void ListingFindsEveryGridModule()
         {
-            Device.Start("0x0A0102030411", "0x0A0102030412");
-            Assert.Equal(Device.Addresses.OrderBy(a => a), DlgOptions.getGridModuleAddresses().OrderBy(a => a));
+            // the first device is a LAN communication module, which is not listed
+            int started = 0;
+            Device.Start(data => { if (started++ == 0) data.Descendants("node").Single(n => (string)n.Attribute("name") == "0x8181C78202FF").SetAttributeValue("o", Resources.ModuleType_CModule_LAN_OBIS); },
+                "0x0A0102030410", "0x0A0102030411", "0x0A0102030412");
+            Assert.Equal(Device.Addresses.Skip(1).OrderBy(a => a), DlgOptions.getGridModuleAddresses().OrderBy(a => a));
         }
 
         [Fact]

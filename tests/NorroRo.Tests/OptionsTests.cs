@@ -42,9 +42,9 @@ namespace NorroRo.Tests
             string[] listed = null;
             using (Gui gui = new Gui())
             {
-                Options(f => { Get<TextBox>(f, "textBoxTimeout").Text = "abc"; return true; }, "buttonSave");
+                Options(f => { Get<TextBox>(f, "textBoxTimeout").Text = "abc"; Get<TextBox>(f, "textBoxCommunicationDelay").Text = "-5"; return true; }, "buttonSave");
                 Gui.AnswerMessage();
-                Options(f => { Get<TextBox>(f, "textBoxTimeout").Text = "4000"; Get<ComboBox>(f, "comboBoxDeviceSearchTimeout").Text = "1000"; return true; }, "buttonListDevices");
+                Options(f => { Get<TextBox>(f, "textBoxTimeout").Text = "4000"; Get<TextBox>(f, "textBoxCommunicationDelay").Text = "10"; Get<ComboBox>(f, "comboBoxDeviceSearchTimeout").Text = "1000"; return true; }, "buttonListDevices");
                 Options(f =>
                 {
                     ListView devices = Get<ListView>(f, "listViewDevices");
@@ -57,7 +57,7 @@ namespace NorroRo.Tests
                 gui.Click("menuItemTools_Options");
                 Assert.Equal(new[] { "0x0A0102030411|" + Resources.ModuleType_GridModule + "|" + Device.Addresses[0], "0x0A0102030412|" + Resources.ModuleType_GridModule + "|" + Device.Addresses[1] },
                     listed.OrderBy(l => l));
-                Assert.Equal(Resources.settings_Invalid + Environment.NewLine + Resources.settings_Invalid_ConnectionTimeout, Gui.Messages.Single());
+                Assert.Equal(Resources.settings_Invalid + Environment.NewLine + Resources.settings_Invalid_ConnectionTimeout + Environment.NewLine + Resources.settings_Invalid_CommunicationDelay, Gui.Messages.Single());
 
                 ReloadSettings();
                 Assert.Equal(4000u, Settings.Instance.ConnectionTimeout);

@@ -45,6 +45,12 @@ namespace NorroRo.Tests
                 gui.DoubleClickNode("node_r_log_LogOverUndervoltage");
                 Assert.Equal(2, gui.Cells.Length);
                 Assert.Contains(gui.Cells, r => r.Contains("255.1"));
+                // a click on the status word button shows it decoded
+                MethodInfo click = typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                string[] decoded = null;
+                Gui.Answer(f => { decoded = ((DataGridView)f.Controls[1].Controls[0].Controls[0].Controls[0]).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value as string).ToArray(); f.DialogResult = DialogResult.OK; return true; });
+                Gui.OnUi(() => click.Invoke(gui.Grid, new object[] { new DataGridViewCellEventArgs(2, 0) }));
+                Assert.Contains("Netzmodul", decoded);
                 gui.DoubleClickNode("node_r_log_Bridging");
                 Assert.Contains(gui.Cells, r => r.Contains("42"));
                 foreach (string log in new[] { "node_r_log_LogPhaseFailure", "node_r_log_LogPhaseAngleMonitor", "node_r_log_LogOvercurrent", "node_r_log_LogPlugAndPlay", "node_r_log_LogFirmwareUpdate" })
