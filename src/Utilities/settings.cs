@@ -180,11 +180,10 @@ namespace NorroRo.Utilities
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-                FileStream save = new FileStream(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + SETTINGSFILEPATH, FileMode.Create);
-
-                serializer.Serialize(save, this);
-
-                save.Close();
+                using (FileStream save = new FileStream(Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOfAny(new[] { '\\', '/' })) + SETTINGSFILEPATH, FileMode.Create))
+                {
+                    serializer.Serialize(save, this);
+                }
             }
             catch (System.Exception ex)
             {
