@@ -96,7 +96,7 @@ namespace NorroRo.GUI
               try
               {
                 delay = ulong.Parse(userControl.Controls[0].Controls[3].Text);
-                if ((delay >= 0) && !(delay > 0xFFFF))
+                if ((delay >= FW_ACTIVATIONTIME_MIN) && !(delay > FW_ACTIVATIONTIME_MAX))
                 {
                   validInput = true;
                 }
@@ -107,7 +107,7 @@ namespace NorroRo.GUI
               }
               catch (Exception)
               {
-                MessageBox.Show(string.Format(Properties.Resources.msg_Boundaries_SingleValue,0xFFFF, 0), Properties.Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(string.Format(Properties.Resources.msg_Boundaries_SingleValue,FW_ACTIVATIONTIME_MAX, FW_ACTIVATIONTIME_MIN), Properties.Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
               }
               if (!validInput)
               {
@@ -444,7 +444,7 @@ namespace NorroRo.GUI
             try
             {
               delay = ulong.Parse(userControlActivation.Controls[0].Controls[3].Text);
-              if ((delay >= 0) && !(delay > 0xFFFF))
+              if ((delay >= PS_ACTIVATIONTIME_MIN) && !(delay > PS_ACTIVATIONTIME_MAX))
               {
                 validInput = true;
               }
@@ -455,7 +455,7 @@ namespace NorroRo.GUI
             }
             catch (Exception)
             {
-              MessageBox.Show(string.Format(Properties.Resources.msg_Boundaries_SingleValue, 0xFFFF, 0), Properties.Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+              MessageBox.Show(string.Format(Properties.Resources.msg_Boundaries_SingleValue, PS_ACTIVATIONTIME_MAX, PS_ACTIVATIONTIME_MIN), Properties.Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             if (!validInput)
             {

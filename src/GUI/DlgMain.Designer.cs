@@ -212,7 +212,7 @@ namespace NorroRo.GUI
             // beendenToolStripMenuItem
             // 
             beendenToolStripMenuItem.Name = "beendenToolStripMenuItem";
-            beendenToolStripMenuItem.Size = new System.Drawing.Size(120, FIELD_DEVICE_ENTRIES_MAX);
+            beendenToolStripMenuItem.Size = new System.Drawing.Size(120, 22);
             beendenToolStripMenuItem.Text = "Beenden";
             beendenToolStripMenuItem.Click += beendenToolStripMenuItem_Click;
             // 
@@ -235,34 +235,34 @@ namespace NorroRo.GUI
             menuItemCommunication_FWUpdate_Batch,
             menuItemCommunication_FWUpdate_EventLog});
             menuItemCommunication_FWUpdate.Name = "menuItemCommunication_FWUpdate";
-            menuItemCommunication_FWUpdate.Size = new System.Drawing.Size(178, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_FWUpdate.Size = new System.Drawing.Size(178, 22);
             menuItemCommunication_FWUpdate.Text = "Software Update";
             // 
             // menuItemCommunication_FWUpdate_Download
             // 
             menuItemCommunication_FWUpdate_Download.Name = "menuItemCommunication_FWUpdate_Download";
-            menuItemCommunication_FWUpdate_Download.Size = new System.Drawing.Size(249, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_FWUpdate_Download.Size = new System.Drawing.Size(249, 22);
             menuItemCommunication_FWUpdate_Download.Text = "Software ins Gerät laden...";
             menuItemCommunication_FWUpdate_Download.Click += menuItemCommunication_FWUpdate_Download_Click;
             // 
             // menuItemCommunication_FWUpdate_Activation
             // 
             menuItemCommunication_FWUpdate_Activation.Name = "menuItemCommunication_FWUpdate_Activation";
-            menuItemCommunication_FWUpdate_Activation.Size = new System.Drawing.Size(249, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_FWUpdate_Activation.Size = new System.Drawing.Size(249, 22);
             menuItemCommunication_FWUpdate_Activation.Text = "Software-Aktivierung...";
             menuItemCommunication_FWUpdate_Activation.Click += menuItemCommunication_FWUpdate_Activation_Click;
             // 
             // menuItemCommunication_FWUpdate_Batch
             // 
             menuItemCommunication_FWUpdate_Batch.Name = "menuItemCommunication_FWUpdate_Batch";
-            menuItemCommunication_FWUpdate_Batch.Size = new System.Drawing.Size(249, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_FWUpdate_Batch.Size = new System.Drawing.Size(249, 22);
             menuItemCommunication_FWUpdate_Batch.Text = "Batch Software Update...";
             menuItemCommunication_FWUpdate_Batch.Click += menuItemCommunication_FWUpdate_Batch_Click;
             // 
             // menuItemCommunication_FWUpdate_EventLog
             // 
             menuItemCommunication_FWUpdate_EventLog.Name = "menuItemCommunication_FWUpdate_EventLog";
-            menuItemCommunication_FWUpdate_EventLog.Size = new System.Drawing.Size(249, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_FWUpdate_EventLog.Size = new System.Drawing.Size(249, 22);
             menuItemCommunication_FWUpdate_EventLog.Text = "Ereignisspeicher Software Update";
             menuItemCommunication_FWUpdate_EventLog.Click += menuItemCommunication_FWUpdate_EventLog_Click;
             // 
@@ -274,34 +274,34 @@ namespace NorroRo.GUI
             menuItemCommunication_ParameterSet_Batch,
             menuItemCommunication_ParameterSet_Read});
             menuItemCommunication_ParameterSet.Name = "menuItemCommunication_ParameterSet";
-            menuItemCommunication_ParameterSet.Size = new System.Drawing.Size(178, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_ParameterSet.Size = new System.Drawing.Size(178, 22);
             menuItemCommunication_ParameterSet.Text = "Parameter Set";
             // 
             // menuItemCommunication_ParameterSet_Download
             // 
             menuItemCommunication_ParameterSet_Download.Name = "menuItemCommunication_ParameterSet_Download";
-            menuItemCommunication_ParameterSet_Download.Size = new System.Drawing.Size(237, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_ParameterSet_Download.Size = new System.Drawing.Size(237, 22);
             menuItemCommunication_ParameterSet_Download.Text = "Parameter Set ins Gerät laden...";
             menuItemCommunication_ParameterSet_Download.Click += menuItemCommunication_ParameterSet_Download_Click;
             // 
             // menuItemCommunication_ParameterSet_Activation
             // 
             menuItemCommunication_ParameterSet_Activation.Name = "menuItemCommunication_ParameterSet_Activation";
-            menuItemCommunication_ParameterSet_Activation.Size = new System.Drawing.Size(237, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_ParameterSet_Activation.Size = new System.Drawing.Size(237, 22);
             menuItemCommunication_ParameterSet_Activation.Text = "Parameter Set Aktivierung...";
             menuItemCommunication_ParameterSet_Activation.Click += menuItemCommunication_ParameterSet_Activation_Click;
             // 
             // menuItemCommunication_ParameterSet_Batch
             // 
             menuItemCommunication_ParameterSet_Batch.Name = "menuItemCommunication_ParameterSet_Batch";
-            menuItemCommunication_ParameterSet_Batch.Size = new System.Drawing.Size(237, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_ParameterSet_Batch.Size = new System.Drawing.Size(237, 22);
             menuItemCommunication_ParameterSet_Batch.Text = "Batch Parameter Set laden...";
             menuItemCommunication_ParameterSet_Batch.Click += menuItemCommunication_ParameterSet_Batch_Click;
             // 
             // menuItemCommunication_ParameterSet_Read
             // 
             menuItemCommunication_ParameterSet_Read.Name = "menuItemCommunication_ParameterSet_Read";
-            menuItemCommunication_ParameterSet_Read.Size = new System.Drawing.Size(237, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_ParameterSet_Read.Size = new System.Drawing.Size(237, 22);
             menuItemCommunication_ParameterSet_Read.Text = "Parameter Set auslesen...";
             menuItemCommunication_ParameterSet_Read.Click += menuItemCommunication_ParameterSet_Read_Click;
             // 
@@ -313,41 +313,41 @@ namespace NorroRo.GUI
             menuItemCommunication_TCP_StaticIP_Read,
             menuItemCommunication_TCP_StaticIP_Write});
             menuItemCommunication_TCP.Name = "menuItemCommunication_TCP";
-            menuItemCommunication_TCP.Size = new System.Drawing.Size(178, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_TCP.Size = new System.Drawing.Size(178, 22);
             menuItemCommunication_TCP.Text = "ETH2-Einstellungen";
             // 
             // menuItemCommunication_TCP_IPMode_Read
             // 
             menuItemCommunication_TCP_IPMode_Read.Name = "menuItemCommunication_TCP_IPMode_Read";
-            menuItemCommunication_TCP_IPMode_Read.Size = new System.Drawing.Size(213, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_TCP_IPMode_Read.Size = new System.Drawing.Size(213, 22);
             menuItemCommunication_TCP_IPMode_Read.Text = "ETH2 IP-Modus lesen";
             menuItemCommunication_TCP_IPMode_Read.Click += menuItemCommunication_TCP_IPMode_Read_Click;
             // 
             // menuItemCommunication_TCP_IPMode_Write
             // 
             menuItemCommunication_TCP_IPMode_Write.Name = "menuItemCommunication_TCP_IPMode_Write";
-            menuItemCommunication_TCP_IPMode_Write.Size = new System.Drawing.Size(213, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_TCP_IPMode_Write.Size = new System.Drawing.Size(213, 22);
             menuItemCommunication_TCP_IPMode_Write.Text = "ETH2 IP-Modus setzen...";
             menuItemCommunication_TCP_IPMode_Write.Click += menuItemCommunication_TCP_IPMode_Write_Click;
             // 
             // menuItemCommunication_TCP_StaticIP_Read
             // 
             menuItemCommunication_TCP_StaticIP_Read.Name = "menuItemCommunication_TCP_StaticIP_Read";
-            menuItemCommunication_TCP_StaticIP_Read.Size = new System.Drawing.Size(213, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_TCP_StaticIP_Read.Size = new System.Drawing.Size(213, 22);
             menuItemCommunication_TCP_StaticIP_Read.Text = "ETH2 IP-Adressen lesen";
             menuItemCommunication_TCP_StaticIP_Read.Click += menuItemCommunication_TCP_StaticIPAddresses_Read_Click;
             // 
             // menuItemCommunication_TCP_StaticIP_Write
             // 
             menuItemCommunication_TCP_StaticIP_Write.Name = "menuItemCommunication_TCP_StaticIP_Write";
-            menuItemCommunication_TCP_StaticIP_Write.Size = new System.Drawing.Size(213, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_TCP_StaticIP_Write.Size = new System.Drawing.Size(213, 22);
             menuItemCommunication_TCP_StaticIP_Write.Text = "ETH2 IP-Adressen setzen...";
             menuItemCommunication_TCP_StaticIP_Write.Click += menuItemCommunication_TCP_StaticIPAddresses_Write_Click;
             // 
             // menuItemCommunication_RestartDevice
             // 
             menuItemCommunication_RestartDevice.Name = "menuItemCommunication_RestartDevice";
-            menuItemCommunication_RestartDevice.Size = new System.Drawing.Size(178, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemCommunication_RestartDevice.Size = new System.Drawing.Size(178, 22);
             menuItemCommunication_RestartDevice.Text = "Gerät neustarten";
             menuItemCommunication_RestartDevice.Click += menuItemCommunication_RestartDevice_Click;
             // 
@@ -367,20 +367,20 @@ namespace NorroRo.GUI
             menuItemModbusParameters_Read,
             menuItemModbusParameters_Write});
             modbusParameterToolStripMenuItem.Name = "modbusParameterToolStripMenuItem";
-            modbusParameterToolStripMenuItem.Size = new System.Drawing.Size(188, FIELD_DEVICE_ENTRIES_MAX);
+            modbusParameterToolStripMenuItem.Size = new System.Drawing.Size(188, 22);
             modbusParameterToolStripMenuItem.Text = "Modbus-Parameter";
             // 
             // menuItemModbusParameters_Read
             // 
             menuItemModbusParameters_Read.Name = "menuItemModbusParameters_Read";
-            menuItemModbusParameters_Read.Size = new System.Drawing.Size(222, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemModbusParameters_Read.Size = new System.Drawing.Size(222, 22);
             menuItemModbusParameters_Read.Text = "Modbus-Parameter lesen";
             menuItemModbusParameters_Read.Click += menuItemModbusParameters_Read_Click;
             // 
             // menuItemModbusParameters_Write
             // 
             menuItemModbusParameters_Write.Name = "menuItemModbusParameters_Write";
-            menuItemModbusParameters_Write.Size = new System.Drawing.Size(222, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemModbusParameters_Write.Size = new System.Drawing.Size(222, 22);
             menuItemModbusParameters_Write.Text = "Modbus-Parameter setzen...";
             menuItemModbusParameters_Write.Click += menuItemModbusParameters_Write_Click;
             // 
@@ -390,20 +390,20 @@ namespace NorroRo.GUI
             menuItemModbus_RTU_SerialCommunication_Read,
             menuItemModbus_RTU_SerialCommunication_Write});
             menuItemModbus_RTU.Name = "menuItemModbus_RTU";
-            menuItemModbus_RTU.Size = new System.Drawing.Size(188, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemModbus_RTU.Size = new System.Drawing.Size(188, 22);
             menuItemModbus_RTU.Text = "RTU-Einstellungen";
             // 
             // menuItemModbus_RTU_SerialCommunication_Read
             // 
             menuItemModbus_RTU_SerialCommunication_Read.Name = "menuItemModbus_RTU_SerialCommunication_Read";
-            menuItemModbus_RTU_SerialCommunication_Read.Size = new System.Drawing.Size(217, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemModbus_RTU_SerialCommunication_Read.Size = new System.Drawing.Size(217, 22);
             menuItemModbus_RTU_SerialCommunication_Read.Text = "RTU-Einstellungen lesen";
             menuItemModbus_RTU_SerialCommunication_Read.Click += menuItemModbus_RTU_SerialCommunication_Read_Click;
             // 
             // menuItemModbus_RTU_SerialCommunication_Write
             // 
             menuItemModbus_RTU_SerialCommunication_Write.Name = "menuItemModbus_RTU_SerialCommunication_Write";
-            menuItemModbus_RTU_SerialCommunication_Write.Size = new System.Drawing.Size(217, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemModbus_RTU_SerialCommunication_Write.Size = new System.Drawing.Size(217, 22);
             menuItemModbus_RTU_SerialCommunication_Write.Text = "RTU-Einstellungen setzen...";
             menuItemModbus_RTU_SerialCommunication_Write.Click += menuItemModbus_RTU_SerialCommunication_Write_Click;
             // 
@@ -414,27 +414,27 @@ namespace NorroRo.GUI
             menuItemModbusFieldDeviceMapping_Write,
             menuItemModbusFieldDeviceMapping_Delete});
             fieldDeviceMappingToolStripMenuItem.Name = "fieldDeviceMappingToolStripMenuItem";
-            fieldDeviceMappingToolStripMenuItem.Size = new System.Drawing.Size(188, FIELD_DEVICE_ENTRIES_MAX);
+            fieldDeviceMappingToolStripMenuItem.Size = new System.Drawing.Size(188, 22);
             fieldDeviceMappingToolStripMenuItem.Text = "Field Device Mapping";
             // 
             // menuItemModbusFieldDeviceMapping_Read
             // 
             menuItemModbusFieldDeviceMapping_Read.Name = "menuItemModbusFieldDeviceMapping_Read";
-            menuItemModbusFieldDeviceMapping_Read.Size = new System.Drawing.Size(233, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemModbusFieldDeviceMapping_Read.Size = new System.Drawing.Size(233, 22);
             menuItemModbusFieldDeviceMapping_Read.Text = "Field Device Mapping lesen";
             menuItemModbusFieldDeviceMapping_Read.Click += menuItemModbusFieldDeviceMapping_Read_Click;
             // 
             // menuItemModbusFieldDeviceMapping_Write
             // 
             menuItemModbusFieldDeviceMapping_Write.Name = "menuItemModbusFieldDeviceMapping_Write";
-            menuItemModbusFieldDeviceMapping_Write.Size = new System.Drawing.Size(233, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemModbusFieldDeviceMapping_Write.Size = new System.Drawing.Size(233, 22);
             menuItemModbusFieldDeviceMapping_Write.Text = "Field Device Mapping setzen...";
             menuItemModbusFieldDeviceMapping_Write.Click += menuItemModbusFieldDeviceMapping_Write_Click;
             // 
             // menuItemModbusFieldDeviceMapping_Delete
             // 
             menuItemModbusFieldDeviceMapping_Delete.Name = "menuItemModbusFieldDeviceMapping_Delete";
-            menuItemModbusFieldDeviceMapping_Delete.Size = new System.Drawing.Size(233, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemModbusFieldDeviceMapping_Delete.Size = new System.Drawing.Size(233, 22);
             menuItemModbusFieldDeviceMapping_Delete.Text = "Field Device Mapping löschen";
             menuItemModbusFieldDeviceMapping_Delete.Click += menuItemModbusFieldDeviceMapping_Delete_Click;
             // 
@@ -451,21 +451,21 @@ namespace NorroRo.GUI
             // menuItemTools_Options
             // 
             menuItemTools_Options.Name = "menuItemTools_Options";
-            menuItemTools_Options.Size = new System.Drawing.Size(133, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemTools_Options.Size = new System.Drawing.Size(133, 22);
             menuItemTools_Options.Text = "Optionen...";
             menuItemTools_Options.Click += menuItemTools_Options_Click;
             // 
             // menuItemTools_Help
             // 
             menuItemTools_Help.Name = "menuItemTools_Help";
-            menuItemTools_Help.Size = new System.Drawing.Size(133, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemTools_Help.Size = new System.Drawing.Size(133, 22);
             menuItemTools_Help.Text = "Hilfe...";
             menuItemTools_Help.Click += menuItemTools_Help_Click;
             // 
             // menuItemTools_About
             // 
             menuItemTools_About.Name = "menuItemTools_About";
-            menuItemTools_About.Size = new System.Drawing.Size(133, FIELD_DEVICE_ENTRIES_MAX);
+            menuItemTools_About.Size = new System.Drawing.Size(133, 22);
             menuItemTools_About.Text = "About...";
             menuItemTools_About.Click += menuItemTools_About_Click;
             // 

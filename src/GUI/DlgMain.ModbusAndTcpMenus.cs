@@ -106,7 +106,7 @@ namespace NorroRo.GUI
                             try
                             {
                                 utmpModbusFDev_ID1 = UInt64.Parse(fielddeviceID_1.Text);
-                                if ((utmpModbusFDev_ID1 < 1) || (utmpModbusFDev_ID1 > FIELD_DEVICE_ID_MAX))
+                                if ((utmpModbusFDev_ID1 < FIELD_DEVICE_ID_MIN) || (utmpModbusFDev_ID1 > FIELD_DEVICE_ID_MAX))
                                 {
                                     throw new ArgumentOutOfRangeException();
                                 }
@@ -116,13 +116,13 @@ namespace NorroRo.GUI
                                 isDataValid = false;
                                 //show error message
                                 errorMessage += Environment.NewLine;
-                                errorMessage += string.Format(Properties.Resources.msg_Boundaries_Values_Template, fielddeviceID_1.Text, FIELD_DEVICE_ID_MAX, 1);
+                                errorMessage += string.Format(Properties.Resources.msg_Boundaries_Values_Template, fielddeviceID_1.Text, FIELD_DEVICE_ID_MAX, FIELD_DEVICE_ID_MIN);
                             }
 
                             try
                             {
                                 utmpModbusFDev_ID2 = UInt64.Parse(fielddeviceID_2.Text);
-                                if ((utmpModbusFDev_ID2 < 1) || (utmpModbusFDev_ID2 > FIELD_DEVICE_ID_MAX))
+                                if ((utmpModbusFDev_ID2 < FIELD_DEVICE_ID_MIN) || (utmpModbusFDev_ID2 > FIELD_DEVICE_ID_MAX))
                                 {
                                     throw new ArgumentOutOfRangeException();
                                 }
@@ -132,7 +132,7 @@ namespace NorroRo.GUI
                                 isDataValid = false;
                                 //show error message
                                 errorMessage += Environment.NewLine;
-                                errorMessage += string.Format(Properties.Resources.msg_Boundaries_Values_Template, fielddeviceID_2.Text, FIELD_DEVICE_ID_MAX, 1);
+                                errorMessage += string.Format(Properties.Resources.msg_Boundaries_Values_Template, fielddeviceID_2.Text, FIELD_DEVICE_ID_MAX, FIELD_DEVICE_ID_MIN);
                             }
 
                             //check IP addresses
@@ -349,7 +349,7 @@ namespace NorroRo.GUI
                                             try
                                             {
                                                 currentEntry.ModbusGCUAddress = UInt64.Parse(deviceMapping_Read_tmpList[1]);
-                                                if ((currentEntry.ModbusGCUAddress < 0) || (currentEntry.ModbusGCUAddress > 9998))
+                                                if ((currentEntry.ModbusGCUAddress < MODBUS_GCUADDRRESS_MIN) || (currentEntry.ModbusGCUAddress > MODBUS_GCUADDRRESS_MAX))
                                                 {
                                                     throw new FormatException();
                                                 }
@@ -359,12 +359,12 @@ namespace NorroRo.GUI
                                                 isValid = false;
                                                 //show error message
                                                 message += Environment.NewLine;
-                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_GCUAddress, 9998, 0);
+                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_GCUAddress, MODBUS_GCUADDRRESS_MAX, MODBUS_GCUADDRRESS_MIN);
                                             }
                                             try
                                             {
                                                 currentEntry.ModbusFieldDeviceAddress = UInt64.Parse(deviceMapping_Read_tmpList[2]);
-                                                if ((currentEntry.ModbusFieldDeviceAddress < 0) || (currentEntry.ModbusFieldDeviceAddress > 9998))
+                                                if ((currentEntry.ModbusFieldDeviceAddress < MODBUS_DEVICEADDRRESS_MIN) || (currentEntry.ModbusFieldDeviceAddress > MODBUS_DEVICEADDRRESS_MAX))
                                                 {
                                                     throw new FormatException();
                                                 }
@@ -374,12 +374,12 @@ namespace NorroRo.GUI
                                                 isValid = false;
                                                 //show error message
                                                 message += Environment.NewLine;
-                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_FieldDeviceAddress, 9998, 0);
+                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_FieldDeviceAddress, MODBUS_DEVICEADDRRESS_MAX, MODBUS_DEVICEADDRRESS_MIN);
                                             }
                                             try
                                             {
                                                 currentEntry.NumberOfBits = UInt64.Parse(deviceMapping_Read_tmpList[3]);
-                                                if ((currentEntry.NumberOfBits < 0) || (currentEntry.NumberOfBits > MODBUS_NUMBEROFBITS_MAX))
+                                                if ((currentEntry.NumberOfBits < MODBUS_NUMBEROFBITS_MIN) || (currentEntry.NumberOfBits > MODBUS_NUMBEROFBITS_MAX))
                                                 {
                                                     throw new FormatException();
                                                 }
@@ -389,12 +389,12 @@ namespace NorroRo.GUI
                                                 isValid = false;
                                                 //show error message
                                                 message += Environment.NewLine;
-                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_NumberOfBits, MODBUS_NUMBEROFBITS_MAX, 0);
+                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_NumberOfBits, MODBUS_NUMBEROFBITS_MAX, MODBUS_NUMBEROFBITS_MIN);
                                             }
                                             try
                                             {
                                                 currentEntry.DataType = UInt64.Parse(deviceMapping_Read_tmpList[4]);
-                                                if ((currentEntry.DataType < 0) || (currentEntry.DataType > 2))
+                                                if ((currentEntry.DataType < MODBUS_DATATYPE_MIN) || (currentEntry.DataType > MODBUS_DATATYPE_MAX))
                                                 {
                                                     throw new FormatException();
                                                 }
@@ -404,12 +404,12 @@ namespace NorroRo.GUI
                                                 isValid = false;
                                                 //show error message
                                                 message += Environment.NewLine;
-                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_Datatype, 2, 0);
+                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_Datatype, MODBUS_DATATYPE_MAX, MODBUS_DATATYPE_MIN);
                                             }
                                             try
                                             {
                                                 currentEntry.ModbusTable = UInt64.Parse(deviceMapping_Read_tmpList[5]);
-                                                if ((currentEntry.ModbusTable < 0) || (currentEntry.ModbusTable > 3))
+                                                if ((currentEntry.ModbusTable < MODBUS_TABLE_MIN) || (currentEntry.ModbusTable > MODBUS_TABLE_MAX))
                                                 {
                                                     throw new FormatException();
                                                 }
@@ -419,7 +419,7 @@ namespace NorroRo.GUI
                                                 isValid = false;
                                                 //show error message
                                                 message += Environment.NewLine;
-                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_RegisterType, 3, 0);
+                                                message += string.Format(Properties.Resources.msg_Boundaries_Values_Template, Properties.Resources.modbus_RegisterType, MODBUS_TABLE_MAX, MODBUS_TABLE_MIN);
                                             }
                                             try
                                             {

@@ -170,7 +170,7 @@ namespace NorroRo.GUI
                                 table.Columns.Add(new DataGridViewTextBoxColumn());
                                 table.Columns.Add(new DataGridViewTextBoxColumn());
                                 table.Columns[0].Name = Resources.tbl_StatusWord_Bit;
-                                table.Columns[0].Width = PQ_SETTINGS_THRESHPHASEFAILURE_MIN;
+                                table.Columns[0].Width = 50;
                                 table.Columns[1].Name = Resources.uc_pq_FieldName;
                                 table.Columns[1].Width = 200;
                                 table.Columns[2].Name = Resources.tbl_Value;
@@ -181,16 +181,16 @@ namespace NorroRo.GUI
                                 this.SetTableValue(statusWord, table, 1, 8, Resources.tbl_StatusWord_FatalError, Resources.statusWord_FatalError, "");
                                 this.SetTableValue(statusWord, table, 2, 9, Resources.tbl_StatusWord_Watchdog, Resources.tbl_StatusWord_Watchdog_Description, "");
                                 this.SetTableEmptyBit(table, 3, 10); 
-                                this.SetTableValue(statusWord, table, 4, PARAMETERSET_COUNT_BLOCK1, Resources.tbl_StatusWord_ReactiveEnergy, Resources.tbl_StatusWord_ReactiveEnergy_calculated, Resources.tbl_StatusWord_ReactiveEnergy_measured);
+                                this.SetTableValue(statusWord, table, 4, 11, Resources.tbl_StatusWord_ReactiveEnergy, Resources.tbl_StatusWord_ReactiveEnergy_calculated, Resources.tbl_StatusWord_ReactiveEnergy_measured);
                                 this.SetTableValue(statusWord, table, 5, 12, Resources.tbl_StatusWord_BMSynch, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableEmptyRange(table, 6, 13, 15);
                                 this.SetTableValue(statusWord, table, 7, 16, Resources.tbl_StatusWord_CritOvervoltage_L1, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(statusWord, table, 8, 17, Resources.tbl_StatusWord_Overvoltage_L1, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(statusWord, table, 9, 18, Resources.tbl_StatusWord_Undervoltage_L1, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(statusWord, table, 10, 19, Resources.tbl_StatusWord_CritUndervoltage_L1, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableValue(statusWord, table, PARAMETERSET_COUNT_BLOCK1, 20, Resources.tbl_StatusWord_PhaseFailure_L1, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableValue(statusWord, table, 12, PARAMETERSET_COUNT_BLOCK2, Resources.tbl_StatusWord_CritOvervoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableValue(statusWord, table, 13, FIELD_DEVICE_ENTRIES_MAX, Resources.tbl_StatusWord_Overvoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableValue(statusWord, table, 11, 20, Resources.tbl_StatusWord_PhaseFailure_L1, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableValue(statusWord, table, 12, 21, Resources.tbl_StatusWord_CritOvervoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableValue(statusWord, table, 13, 22, Resources.tbl_StatusWord_Overvoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(statusWord, table, 14, 23, Resources.tbl_StatusWord_Undervoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(statusWord, table, 15, 24, Resources.tbl_StatusWord_CritUndervoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(statusWord, table, 16, 25, Resources.tbl_StatusWord_PhaseFailure_L2, Resources.tbl_Yes, Resources.tbl_No);
@@ -198,8 +198,8 @@ namespace NorroRo.GUI
                                 this.SetTableValue(statusWord, table, 18, 27, Resources.tbl_StatusWord_Overvoltage_L3, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(statusWord, table, 19, 28, Resources.tbl_StatusWord_Undervoltage_L3, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(statusWord, table, 20, 29, Resources.tbl_StatusWord_CritUndervoltage_L3, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableValue(statusWord, table, PARAMETERSET_COUNT_BLOCK2, 30, Resources.tbl_StatusWord_PhaseFailure_L3, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableValue(statusWord, table, FIELD_DEVICE_ENTRIES_MAX, 31, Resources.tbl_Output_1, Resources.tbl_On, Resources.tbl_Off);
+                                this.SetTableValue(statusWord, table, 21, 30, Resources.tbl_StatusWord_PhaseFailure_L3, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableValue(statusWord, table, 22, 31, Resources.tbl_Output_1, Resources.tbl_On, Resources.tbl_Off);
                                 this.SetTableValue(statusWord, table, 23, 32, Resources.tbl_Output_2, Resources.tbl_On, Resources.tbl_Off);
                                 this.SetTableValue(statusWord, table, 24, 33, Resources.tbl_Output_3, Resources.tbl_On, Resources.tbl_Off);
                                 this.SetTableValue(statusWord, table, 25, 34, Resources.tbl_Output_4, Resources.tbl_On, Resources.tbl_Off);
@@ -212,8 +212,8 @@ namespace NorroRo.GUI
                                 this.SetTableValue(statusWord, table, 30, 37, Resources.tbl_Input_1, Resources.tbl_On, Resources.tbl_Off);
                                 this.SetTableValue(statusWord, table, 31, 38, Resources.tbl_Input_2, Resources.tbl_On, Resources.tbl_Off);
                                 this.SetTableValue(statusWord, table, 32, 39, Resources.tbl_Input_3, Resources.tbl_On, Resources.tbl_Off);
-                                this.SetTableValue(statusWord, table, 33, MARGIN_WIDTH, Resources.tbl_Input_4, Resources.tbl_On, Resources.tbl_Off);
-                                this.SetTableValue(statusWord, table, 34, PARAMETERSET_COUNT_ALL, Resources.tbl_Input_5, Resources.tbl_On, Resources.tbl_Off);
+                                this.SetTableValue(statusWord, table, 33, 40, Resources.tbl_Input_4, Resources.tbl_On, Resources.tbl_Off);
+                                this.SetTableValue(statusWord, table, 34, 41, Resources.tbl_Input_5, Resources.tbl_On, Resources.tbl_Off);
                                 this.SetTableEmptyRange(table, 35, 42, 63);
                             }
                         }
@@ -236,8 +236,8 @@ namespace NorroRo.GUI
                         txt.ReadOnly = true;
                         txt.TextAlign = HorizontalAlignment.Left;
                         txt.Multiline = true;
-                        txt.Width = PQ_SETTINGS_TIMETHRESHPHASEFAILURE_MAX;
-                        txt.Height = PQ_SETTINGS_TIMETHRESHPHASEFAILURE_MAX;
+                        txt.Width = 600;
+                        txt.Height = 600;
                         txt.Text = "";
                         if (errorRegister == 0)
                         {
@@ -348,12 +348,12 @@ namespace NorroRo.GUI
                                 table.Columns.Add(new DataGridViewTextBoxColumn());
                                 table.Columns.Add(new DataGridViewTextBoxColumn());
                                 table.Columns[0].Name = Resources.tbl_StatusWord_Bit;
-                                table.Columns[0].Width = PQ_SETTINGS_THRESHPHASEFAILURE_MIN;
+                                table.Columns[0].Width = 50;
                                 table.Columns[1].Name = Resources.uc_pq_FieldName;
                                 table.Columns[1].Width = 250;
                                 table.Columns[2].Name = Resources.tbl_Value;
                                 table.Columns[2].Width = 100;
-                                table.Rows.Add(MARGIN_WIDTH);
+                                table.Rows.Add(40);
                                 this.SetTableValue(alarmRegister, table, 0, 0, Resources.tbl_StatusWord_Undervoltage_L1, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 1, 1, Resources.tbl_StatusWord_Overvoltage_L1, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 2, 2, Resources.tbl_StatusWord_Undervoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
@@ -365,7 +365,7 @@ namespace NorroRo.GUI
                                 this.SetTableValue(alarmRegister, table, 8, 8, Resources.tbl_StatusWord_CritUndervoltage_L1, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 9, 9, Resources.tbl_StatusWord_CritOvervoltage_L1, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 10, 10, Resources.tbl_StatusWord_CritUndervoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableValue(alarmRegister, table, PARAMETERSET_COUNT_BLOCK1, PARAMETERSET_COUNT_BLOCK1, Resources.tbl_StatusWord_CritOvervoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableValue(alarmRegister, table, 11, 11, Resources.tbl_StatusWord_CritOvervoltage_L2, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 12, 12, Resources.tbl_StatusWord_CritUndervoltage_L3, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 13, 13, Resources.tbl_StatusWord_CritOvervoltage_L3, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableEmptyBit(table, 14, 14);
@@ -375,8 +375,8 @@ namespace NorroRo.GUI
                                 this.SetTableValue(alarmRegister, table, 18, 18, Resources.tbl_StatusWord_PhaseFailure_L3, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 19, 19, Resources.tbl_StatusWord_PhaseFailure_ALL, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableEmptyRange(table, 20, 20, 23);
-                                this.SetTableValue(alarmRegister, table, PARAMETERSET_COUNT_BLOCK2, 24, Resources.tbl_AlarmRegister_PhaseAngles_ThreshIL1UL1_LowerLimit_Exceeded, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableValue(alarmRegister, table, FIELD_DEVICE_ENTRIES_MAX, 25, Resources.tbl_AlarmRegister_PhaseAngles_ThreshIL2UL2_LowerLimit_Exceeded, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableValue(alarmRegister, table, 21, 24, Resources.tbl_AlarmRegister_PhaseAngles_ThreshIL1UL1_LowerLimit_Exceeded, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableValue(alarmRegister, table, 22, 25, Resources.tbl_AlarmRegister_PhaseAngles_ThreshIL2UL2_LowerLimit_Exceeded, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 23, 26, Resources.tbl_AlarmRegister_PhaseAngles_ThreshIL3UL3_LowerLimit_Exceeded, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 24, 27, Resources.tbl_AlarmRegister_PhaseAngles_ThreshIL1UL1_UpperLimit_Exceeded, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 25, 28, Resources.tbl_AlarmRegister_PhaseAngles_ThreshIL2UL2_UpperLimit_Exceeded, Resources.tbl_Yes, Resources.tbl_No);
@@ -388,11 +388,11 @@ namespace NorroRo.GUI
                                 this.SetTableValue(alarmRegister, table, 31, 34, Resources.tbl_AlarmRegister_Overcurrent_L3, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 32, 35, Resources.tbl_AlarmRegister_Overcurrent_LN, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableEmptyRange(table, 33, 36, 39);
-                                this.SetTableValue(alarmRegister, table, 34, MARGIN_WIDTH, Resources.tbl_AlarmRegister_InputSignalsChanged, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableEmptyRange(table, 35, PARAMETERSET_COUNT_ALL, 47);
+                                this.SetTableValue(alarmRegister, table, 34, 40, Resources.tbl_AlarmRegister_InputSignalsChanged, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableEmptyRange(table, 35, 41, 47);
                                 this.SetTableValue(alarmRegister, table, 36, 48, Resources.tbl_AlarmRegister_NoAssociationToBaseModule, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableValue(alarmRegister, table, 37, 49, Resources.tbl_AlarmRegister_NoMeasuredValues, Resources.tbl_Yes, Resources.tbl_No);
-                                this.SetTableValue(alarmRegister, table, 38, PQ_SETTINGS_THRESHPHASEFAILURE_MIN, Resources.tbl_AlarmRegister_ChangeOfBaseModule, Resources.tbl_Yes, Resources.tbl_No);
+                                this.SetTableValue(alarmRegister, table, 38, 50, Resources.tbl_AlarmRegister_ChangeOfBaseModule, Resources.tbl_Yes, Resources.tbl_No);
                                 this.SetTableEmptyRange(table, 39, 51, 63);
                             }
                         }
@@ -709,7 +709,7 @@ namespace NorroRo.GUI
                             table.Columns.Add(new DataGridViewImageColumn());
                             table.Columns[10].Name = Resources.tbl_Output_2;
                             table.Columns.Add(new DataGridViewImageColumn());
-                            table.Columns[PARAMETERSET_COUNT_BLOCK1].Name = Resources.tbl_Output_3;
+                            table.Columns[11].Name = Resources.tbl_Output_3;
                             table.Columns.Add(new DataGridViewImageColumn());
                             table.Columns[12].Name = Resources.tbl_Output_4;
                             table.Columns.Add(new DataGridViewImageColumn());
@@ -886,7 +886,7 @@ namespace NorroRo.GUI
                                 long end = 0;
                                 long start = 0;
                                 string responseText = "";
-                                if (((RadioButton)groupbox.Controls[PARAMETERSET_COUNT_BLOCK1]).Checked ||
+                                if (((RadioButton)groupbox.Controls[11]).Checked ||
                                     ((RadioButton)groupbox.Controls[10]).Checked ||
                                     ((RadioButton)groupbox.Controls[9]).Checked)
                                 {
@@ -1042,14 +1042,14 @@ namespace NorroRo.GUI
                                 try
                                 {
                                     value1 = UInt64.Parse(text.Text);
-                                    if (value1 >= 1 && value1 <= 3600)
+                                    if (value1 >= MDP_CAPTUREPERIOD_MIN && value1 <= MDP_CAPTUREPERIOD_MAX)
                                         valid = true;
                                     else
                                         throw new ArgumentOutOfRangeException();
                                 }
                                 catch (Exception)
                                 {
-                                    MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, MDP_CAPTUREPERIOD_MAX, 1), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                    MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, MDP_CAPTUREPERIOD_MAX, MDP_CAPTUREPERIOD_MIN), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
                                 if (!valid)
                                 {
@@ -1217,8 +1217,8 @@ namespace NorroRo.GUI
                         if (dlgResult == DialogResult.OK)
                         {
                             List<ulong> newValues = new List<ulong> { 0, 0, 0, 0 };
-                            List<int> minList = new List<int> { 0, 0, 0 };
-                            List<int> maxList = new List<int> { UInt16.MaxValue, UInt16.MaxValue, 3 };
+                            List<int> minList = new List<int> { FIM_SOFTSTART_DELAY_MIN, FIM_SOFTSTART_DELAY_MIN, FIM_SOFTSTART_NUMPHASES_MIN };
+                            List<int> maxList = new List<int> { FIM_SOFTSTART_DELAY_MAX, FIM_SOFTSTART_DELAY_MAX, FIM_SOFTSTART_NUMPHASES_MAX };
                             List<string> messageList = new List<string> { Resources.node_r_fim_Softstart_FixedDelay_OBIS, 
                                                                           Resources.node_r_fim_Softstart_RandomDelay_OBIS,
                                                                           Resources.node_r_fim_Softstart_StartConditionNumPhases_OBIS,
@@ -1358,8 +1358,8 @@ namespace NorroRo.GUI
                             if (dlgResult == DialogResult.OK)
                             {
                                 List<ulong> newValues = new List<ulong> { 0, 0, 0, 0 };
-                                List<int> minList = new List<int> { 0, 0, 0, 0, }; // APL 0,1,2,3, RPC 0,1,2
-                                List<int> maxList = new List<int> { 3, 2, 3, 2 };
+                                List<int> minList = new List<int> { EEG_APL_MIN, EEG_RPC_MIN, EEG_APL_MIN, EEG_RPC_MIN }; // APL 0,1,2,3, RPC 0,1,2
+                                List<int> maxList = new List<int> { EEG_APL_MAX, EEG_RPC_MAX, EEG_APL_MAX, EEG_RPC_MAX };
                                 List<string> messageList = new List<string> { Resources.node_r_fim_EEG_APLDefault_OBIS,
                                                                               Resources.node_r_fim_EEG_RPCDefault_OBIS,
                                                                               Resources.node_r_fim_EEG_SoftstartFirstAPL_OBIS,
@@ -1698,14 +1698,14 @@ namespace NorroRo.GUI
                                 try
                                 {
                                     value1 = UInt64.Parse(text.Text);
-                                    if (value1 >= 1 && value1 <= 120)
+                                    if (value1 >= FIM_DEBOUNCETIME_MIN && value1 <= FIM_DEBOUNCETIME_MAX)
                                         valid = true;
                                     else
                                         throw new ArgumentOutOfRangeException();
                                 }
                                 catch (Exception)
                                 {
-                                    MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, 120, 1), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                    MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, FIM_DEBOUNCETIME_MAX, FIM_DEBOUNCETIME_MIN), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
                                 if (!valid)
                                 {
@@ -1773,7 +1773,7 @@ namespace NorroRo.GUI
                                 }
                                 catch (Exception)
                                 {
-                                    MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, 255, 0), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                    MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, FIM_TIMEOUTBRIDGINGMODE_MAX, FIM_TIMEOUTBRIDGINGMODE_MIN), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
                                 if (!valid)
                                 {
@@ -1892,8 +1892,8 @@ namespace NorroRo.GUI
                         {
                             List<int> newValues = new List<int> { 0, 0, 0, 0, 0 };
                             List<ulong> newValues2 = new List<ulong> { 0, 0, 0, 0 };
-                            List<int> minList = new List<int> { 0, 0, -20, -20, PQ_SETTINGS_THRESHPHASEFAILURE_MIN, 1, 1, 1, 1 };
-                            List<int> maxList = new List<int> { 20, 20, 0, 0, PQ_SETTINGS_THRESHPHASEFAILURE_MAX, 120, 120, 120, PQ_SETTINGS_TIMETHRESHPHASEFAILURE_MAX }; 
+                            List<int> minList = new List<int> { PQ_SETTINGS_THRESHCRITOVERVOLTAGE_MIN, PQ_SETTINGS_THRESHOVERVOLTAGE_MIN, PQ_SETTINGS_THRESHUNDERVOLTAGE_MIN, PQ_SETTINGS_THRESHCRITUNDERVOLTAGE_MIN, PQ_SETTINGS_THRESHPHASEFAILURE_MIN, PQ_SETTINGS_TIMETHRESHCRITOVERUNDERVOLTAGE_MIN, PQ_SETTINGS_TIMETHRESHOVERUNDERVOLTAGE_MIN, PQ_SETTINGS_TIMETHRESHNOMINALVOLTAGE_MIN, PQ_SETTINGS_TIMETHRESHPHASEFAILURE_MIN };
+                            List<int> maxList = new List<int> { PQ_SETTINGS_THRESHCRITOVERVOLTAGE_MAX, PQ_SETTINGS_THRESHOVERVOLTAGE_MAX, PQ_SETTINGS_THRESHUNDERVOLTAGE_MAX, PQ_SETTINGS_THRESHCRITUNDERVOLTAGE_MAX, PQ_SETTINGS_THRESHPHASEFAILURE_MAX, PQ_SETTINGS_TIMETHRESHCRITOVERUNDERVOLTAGE_MAX, PQ_SETTINGS_TIMETHRESHOVERUNDERVOLTAGE_MAX, PQ_SETTINGS_TIMETHRESHNOMINALVOLTAGE_MAX, PQ_SETTINGS_TIMETHRESHPHASEFAILURE_MAX }; 
                             List<string> messageList = new List<string> { Resources.node_w_pq_Settings_ThreshCritOvervoltage_OBIS,
                                                                           Resources.node_w_pq_Settings_ThreshOvervoltage_OBIS,
                                                                           Resources.node_w_pq_Settings_ThreshUndervoltage_OBIS,
@@ -2072,8 +2072,8 @@ namespace NorroRo.GUI
                         {
                             List<int> newValues = new List<int> { 0, 0, 0, 0, 0, 0 };
                             ulong newValues2 = 0;
-                            List<int> minList = new List<int> { -180, 0, -180, 0, -180, 0, 1 }; 
-                            List<int> maxList = new List<int> { 0, 180, 0, 180, 0, 180, 120 };  
+                            List<int> minList = new List<int> { PQ_SETTINGS_THRESHPHASEANGLEIL1UL1_LOWERLIMIT_MIN, PQ_SETTINGS_THRESHPHASEANGLEIL1UL1_UPPERLIMIT_MIN, PQ_SETTINGS_THRESHPHASEANGLEIL2UL2_LOWERLIMIT_MIN, PQ_SETTINGS_THRESHPHASEANGLEIL2UL2_UPPERLIMIT_MIN, PQ_SETTINGS_THRESHPHASEANGLEIL3UL3_LOWERLIMIT_MIN, PQ_SETTINGS_THRESHPHASEANGLEIL3UL3_UPPERLIMIT_MIN, PQ_SETTINGS_TIMETHRESHPHASEANGLE_MIN }; 
+                            List<int> maxList = new List<int> { PQ_SETTINGS_THRESHPHASEANGLEIL1UL1_LOWERLIMIT_MAX, PQ_SETTINGS_THRESHPHASEANGLEIL1UL1_UPPERLIMIT_MAX, PQ_SETTINGS_THRESHPHASEANGLEIL2UL2_LOWERLIMIT_MAX, PQ_SETTINGS_THRESHPHASEANGLEIL2UL2_UPPERLIMIT_MAX, PQ_SETTINGS_THRESHPHASEANGLEIL3UL3_LOWERLIMIT_MAX, PQ_SETTINGS_THRESHPHASEANGLEIL3UL3_UPPERLIMIT_MAX, PQ_SETTINGS_TIMETHRESHPHASEANGLE_MAX };  
                             List<string> messageList = new List<string> { Resources.node_w_pq_Settings_ThreshPhaseAngleIL1UL1_LowerLimit_OBIS,
                                                                           Resources.node_w_pq_Settings_ThreshPhaseAngleIL1UL1_UpperLimit_OBIS,
                                                                           Resources.node_w_pq_Settings_ThreshPhaseAngleIL2UL2_LowerLimit_OBIS, 
@@ -2234,8 +2234,8 @@ namespace NorroRo.GUI
                         {
                             List<ulong> newValues = new List<ulong> { 0, 0, 0, 0 };
                             ulong newValues2 = 0;
-                            List<int> minList = new List<int> { 0, 0, 0, 0, 1 };
-                            List<int> maxList = new List<int> { 100, 100, 100, 100, 120 };
+                            List<int> minList = new List<int> { PQ_SETTINGS_THRESHOVERCURRENT_L1_MIN, PQ_SETTINGS_THRESHOVERCURRENT_L2_MIN, PQ_SETTINGS_THRESHOVERCURRENT_L3_MIN, PQ_SETTINGS_THRESHOVERCURRENT_N_MIN, PQ_SETTINGS_TIMETHRESHOVERCURRENT_MIN };
+                            List<int> maxList = new List<int> { PQ_SETTINGS_THRESHOVERCURRENT_L1_MAX, PQ_SETTINGS_THRESHOVERCURRENT_L2_MAX, PQ_SETTINGS_THRESHOVERCURRENT_L3_MAX, PQ_SETTINGS_THRESHOVERCURRENT_N_MAX, PQ_SETTINGS_TIMETHRESHOVERCURRENT_MAX };
                             List<string> messageList = new List<string> { Resources.node_w_pq_ThreshOvercurrent_L1_OBIS,
                                                                           Resources.node_w_pq_ThreshOvercurrent_L2_OBIS,
                                                                           Resources.node_w_pq_ThreshOvercurrent_L3_OBIS,
@@ -2540,7 +2540,7 @@ namespace NorroRo.GUI
                                     try
                                     {
                                         switchingTime = UInt64.Parse(textSwitchingTime.Text);
-                                        if (switchingTime < 2 || switchingTime > 86400)
+                                        if (switchingTime < MODBUS_SWITCHERTIME_MIN || switchingTime > MODBUS_SWITCHERTIME_MAX)
                                         {
                                             throw new ArgumentOutOfRangeException();
                                         }
@@ -2548,7 +2548,7 @@ namespace NorroRo.GUI
                                     catch (Exception)
                                     {
                                         loopCancel = false;
-                                        MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, MODBUS_SWITCHERTIME_MAX, 2), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                        MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, MODBUS_SWITCHERTIME_MAX, MODBUS_SWITCHERTIME_MIN), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     }
 
                                     if (loopCancel)
@@ -2645,7 +2645,7 @@ namespace NorroRo.GUI
                                     try
                                     {
                                         switchingTime = UInt64.Parse(textSwitchingTime.Text);
-                                        if (switchingTime < 2 || switchingTime > 86400)
+                                        if (switchingTime < MODBUS_SWITCHERTIME_MIN || switchingTime > MODBUS_SWITCHERTIME_MAX)
                                         {
                                             throw new ArgumentOutOfRangeException();
                                         }
@@ -2653,7 +2653,7 @@ namespace NorroRo.GUI
                                     catch (Exception)
                                     {
                                         loopCancel = false;
-                                        MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, MODBUS_SWITCHERTIME_MAX, 2), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                        MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, MODBUS_SWITCHERTIME_MAX, MODBUS_SWITCHERTIME_MIN), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     }
 
                                     if (loopCancel)
@@ -2852,7 +2852,7 @@ namespace NorroRo.GUI
                                     try
                                     {
                                         switchingTime = UInt64.Parse(textSwitchingTime.Text);
-                                        if (switchingTime < 2 || switchingTime > 86400)
+                                        if (switchingTime < MODBUS_SWITCHERTIME_MIN || switchingTime > MODBUS_SWITCHERTIME_MAX)
                                         {
                                             throw new ArgumentOutOfRangeException();
                                         }
@@ -2860,7 +2860,7 @@ namespace NorroRo.GUI
                                     catch (Exception)
                                     {
                                         loopCancel = false;
-                                        MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, MODBUS_SWITCHERTIME_MAX, 2), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                        MessageBox.Show(string.Format(Resources.msg_Boundaries_SingleValue, MODBUS_SWITCHERTIME_MAX, MODBUS_SWITCHERTIME_MIN), Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     }
 
                                     if (loopCancel)

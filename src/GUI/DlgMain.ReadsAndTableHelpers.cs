@@ -228,7 +228,7 @@ namespace NorroRo.GUI
                 table.Columns.Add(new DataGridViewTextBoxColumn());
                 table.Columns.Add(new DataGridViewTextBoxColumn());
                 table.Columns[0].Name = Resources.tbl_StatusWord_Bit;
-                table.Columns[0].Width = PQ_SETTINGS_THRESHPHASEFAILURE_MIN;
+                table.Columns[0].Width = 50;
                 table.Columns[1].Name = Resources.uc_pq_FieldName;
                 table.Columns[1].Width = 200;
                 table.Columns[2].Name = Resources.tbl_Value;
