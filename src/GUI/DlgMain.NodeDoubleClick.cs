@@ -656,8 +656,8 @@ namespace NorroRo.GUI
                                     text += "Zeit;Sekundenindex;Statuswort;Ereignissnummer;I1;I2;I3;I4;I5;O1-a;O2-a;O3-a;O4-a;O5-a;O5-b;O6-a;O6-b;\n";
                                     foreach (var entry in entries)
                                     {
-                                        var line = $"{entry.SomeTime};{entry.SecIndex};0x{entry.Status.ToString("X")};{entry.UnsignedValue};";
-                                        foreach (var bit in entry.SomeBools)
+                                        var line = $"{entry.Time};{entry.SecIndex};0x{entry.Status.ToString("X")};{entry.EventNumber};";
+                                        foreach (var bit in entry.IOStates)
                                         {
                                             line += $"{bit};";
                                         }
@@ -729,14 +729,14 @@ namespace NorroRo.GUI
                             for (int i = 0; i < entries.Count; i++)
                             {
                                 Model.IOInfoEntry entry = entries[i];
-                                table.Rows[i].Cells[0].Value = entry.SomeTime;
+                                table.Rows[i].Cells[0].Value = entry.Time;
                                 table.Rows[i].Cells[1].Value = entry.SecIndex;
                                 table.Rows[i].Cells[2].Tag = entry.Status;
-                                table.Rows[i].Cells[3].Value = entry.UnsignedValue;
-                                table.Rows[i].Cells[3].ToolTipText = GetEventToolTipText(entry.UnsignedValue);
+                                table.Rows[i].Cells[3].Value = entry.EventNumber;
+                                table.Rows[i].Cells[3].ToolTipText = GetEventToolTipText(entry.EventNumber);
                                 for (int i2 = 0; i2 < 13; i2++)
                                 {
-                                    table.Rows[i].Cells[i2 + 4].Value = entry.SomeBools[i2] ? Resources.output_on : Resources.output_off;
+                                    table.Rows[i].Cells[i2 + 4].Value = entry.IOStates[i2] ? Resources.output_on : Resources.output_off;
                                 }
                             }
                             ResizeTableWithoutSettings(table, Utilities.Settings.Instance.TableWidths_LogIOStatusChange);

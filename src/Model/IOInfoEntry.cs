@@ -6,10 +6,10 @@ namespace NorroRo.Model {
     // ReSharper disable once InconsistentNaming
     internal class IOInfoEntry {
         #region Instance Properities
-        public string SomeTime { get; }
+        public string Time { get; }
         public string SecIndex { get; }
         public UInt64 Status { get; }
-        public UInt64 UnsignedValue { get; }
+        public UInt64 EventNumber { get; }
 
         /// <summary>
         /// Status Bits:
@@ -27,7 +27,7 @@ namespace NorroRo.Model {
         /// 11 -> SUM -
         /// 12 -> SUM +
         /// </summary>
-        public bool[] SomeBools { get; }
+        public bool[] IOStates { get; }
         #endregion
 
         #region Static Methods
@@ -41,24 +41,24 @@ namespace NorroRo.Model {
         }
         #endregion
         public IOInfoEntry (_SML_ProfObjPeriodEntry entry, Int64 currentDeviceTime) {
-            this.SomeBools = new bool[13];
+            this.IOStates = new bool[13];
             Int64 idx = currentDeviceTime - entry.ValTime.SecIndex.Value;
             
-            DateTime days = DateTime.Now;
-            days = days.AddSeconds(-idx);
-            SomeTime = days.ToString();
+            DateTime entryTime = DateTime.Now;
+            entryTime = entryTime.AddSeconds(-idx);
+            Time = entryTime.ToString();
             SecIndex = entry.ValTime.SecIndex.Value.ToString();
             this.Status = entry.Status.Value;
-            this.UnsignedValue = entry.ValueList[0].Value.UnsignedValue.Value;
+            this.EventNumber = entry.ValueList[0].Value.UnsignedValue.Value;
             for (int i=0; i < 4; i++) {
-                this.SomeBools[i+5] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,i)) != 0;
+                this.IOStates[i+5] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,i)) != 0;
             }
-            this.SomeBools[10] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,4)) == 0;
-            this.SomeBools[9] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,4)) != 0;
-            this.SomeBools[12] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,5)) == 0;
-            this.SomeBools[11] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,5)) != 0;
+            this.IOStates[10] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,4)) == 0;
+            this.IOStates[9] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,4)) != 0;
+            this.IOStates[12] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,5)) == 0;
+            this.IOStates[11] = (entry.ValueList[1].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,5)) != 0;
             for (int i = 0; i < 5; i++) {
-                this.SomeBools[i] = (entry.ValueList[2].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,i)) != 0;
+                this.IOStates[i] = (entry.ValueList[2].Value.UnsignedValue.Value & (UInt64) Math.Pow(2,i)) != 0;
             }
         }
     }
