@@ -174,7 +174,7 @@ namespace NorroRo.GUI
 
 			if (l_valueList.HeaderList.Count > 0)
 			{
-				Int64 l_actTime = (Int64)l_valueList.ActTime.SecIndex.Value;
+				Int64 l_actTime = l_valueList.ActTime.SecIndex.Value;
 
 				UC_DataGrid l_UC_DataGrid = new UC_DataGrid
 					{

@@ -3,7 +3,7 @@ using System.Collections.Generic; // List
 using System.IO; // Path, File, StreamWriter, etc.
 using System.Linq; // Reverse, ToArray
 using System.Windows.Forms; // User interface
-using MyResources = NorroRo.Properties.Resources;
+using Resources = NorroRo.Properties.Resources;
 
 namespace NorroRo.GUI {
     /// <summary>
@@ -17,7 +17,7 @@ namespace NorroRo.GUI {
         private void menuItemCommunication_TCP_StaticIPAddresses_Write_Click(object sender, EventArgs e) {
             try {
                 // Get values from device
-                List<SML_Communication._SML_Message> messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(MyResources.node_r_com_IPMode_OBIS); // IPMode
+                List<SML_Communication._SML_Message> messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(Resources.node_r_com_IPMode_OBIS); // IPMode
                 // Get node response object
 
                 SML_Communication.GetProcParameterResponse responseNode = ReadProcParameter(messageList);
@@ -26,15 +26,15 @@ namespace NorroRo.GUI {
                 }
 
                 if (responseNode.ParameterTree.ParameterValue.SMLValue.UnsignedValue.Value == 0) {
-                    messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(MyResources.node_r_com_StaticIP_IPAddress_OBIS); // Static IP address
+                    messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(Resources.node_r_com_StaticIP_IPAddress_OBIS); // Static IP address
                     // Get node response object
                     SML_Communication.GetProcParameterResponse responseNodeIPAddress = ReadProcParameter(messageList);
 
-                    messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(MyResources.node_r_com_StaticIP_SubnetMask_OBIS); // Subnet mask
+                    messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(Resources.node_r_com_StaticIP_SubnetMask_OBIS); // Subnet mask
                     // Get node response object
                     SML_Communication.GetProcParameterResponse responseNodeSubnetMask = ReadProcParameter(messageList);
 
-                    messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(MyResources.node_r_com_StaticIP_DefaultGateway_OBIS); // Default Gateway
+                    messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(Resources.node_r_com_StaticIP_DefaultGateway_OBIS); // Default Gateway
                     // Get node response object
                     SML_Communication.GetProcParameterResponse responseNodeDefaultGateway = ReadProcParameter(messageList);
 
@@ -109,14 +109,14 @@ namespace NorroRo.GUI {
                                 newIPAddress = CheckIPAddressString(textBoxNewIPAddress);
                             } catch (Exception) {
                                 newValue = false; // Set flag to indicate error and avoid normal exit
-                                InvalidValues += Environment.NewLine + String.Format(MyResources.msg_Boundaries_InvalidIP, (groupBox.Controls[0].Controls[0].Text + " " + textBoxNewIPAddress.Text));
+                                InvalidValues += Environment.NewLine + String.Format(Resources.msg_Boundaries_InvalidIP, (groupBox.Controls[0].Controls[0].Text + " " + textBoxNewIPAddress.Text));
                             }
                             if (responseNodeSubnetMask != null) {
                                 try {
                                     newSubnetMask = CheckIPAddressString(textBoxNewSubnetMask);
                                 } catch (Exception) {
                                     newValue = false; // Set flag to indicate error and avoid normal exit
-                                    InvalidValues += Environment.NewLine + String.Format(MyResources.msg_Boundaries_InvalidIP, (groupBox.Controls[0].Controls[1].Text + " " + textBoxNewSubnetMask.Text));
+                                    InvalidValues += Environment.NewLine + String.Format(Resources.msg_Boundaries_InvalidIP, (groupBox.Controls[0].Controls[1].Text + " " + textBoxNewSubnetMask.Text));
                                 }
                             }
                             if (responseNodeDefaultGateway != null) {
@@ -124,7 +124,7 @@ namespace NorroRo.GUI {
                                     newDefaultGateway = CheckIPAddressString(textBoxNewDefaultGateway);
                                 } catch (Exception) {
                                     newValue = false; // Set flag to indicate error and avoid normal exit
-                                    InvalidValues += Environment.NewLine + String.Format(MyResources.msg_Boundaries_InvalidIP, (groupBox.Controls[0].Controls[2].Text + " " + textBoxNewDefaultGateway.Text));
+                                    InvalidValues += Environment.NewLine + String.Format(Resources.msg_Boundaries_InvalidIP, (groupBox.Controls[0].Controls[2].Text + " " + textBoxNewDefaultGateway.Text));
                                 }
                             }
                             if (newValue) // If values are correct
@@ -133,19 +133,19 @@ namespace NorroRo.GUI {
                                 string sendResult = "";
                                 #region SET IPAddress - Not necessary to ask for mandatory data
                                 if (textBoxNewIPAddress.Text != currentIPAddress) {
-                                    message = SML_Communication._SML_Message.Build_SetProcParameterRequest(MyResources.node_r_com_StaticIP_IPAddress_OBIS, newIPAddress);
+                                    message = SML_Communication._SML_Message.Build_SetProcParameterRequest(Resources.node_r_com_StaticIP_IPAddress_OBIS, newIPAddress);
                                     sendResult = SendWriteRequest(message);
                                 }
                                 #endregion
                                 #region SET SubnetMask - Only enter here if device recognises Optional values
                                 if (responseNodeSubnetMask != null && textBoxNewSubnetMask.Text != currentSubnetMask && sendResult == "") {
-                                    message = SML_Communication._SML_Message.Build_SetProcParameterRequest(MyResources.node_r_com_StaticIP_SubnetMask_OBIS, newSubnetMask);
+                                    message = SML_Communication._SML_Message.Build_SetProcParameterRequest(Resources.node_r_com_StaticIP_SubnetMask_OBIS, newSubnetMask);
                                     sendResult = SendWriteRequest(message);
                                 }
                                 #endregion
                                 #region SET DefaultGateway - Only enter here if device recognises Optional values
                                 if (responseNodeDefaultGateway != null && textBoxNewDefaultGateway.Text != currentDefaultGateway && sendResult == "") {
-                                    message = SML_Communication._SML_Message.Build_SetProcParameterRequest(MyResources.node_r_com_StaticIP_DefaultGateway_OBIS, newDefaultGateway);
+                                    message = SML_Communication._SML_Message.Build_SetProcParameterRequest(Resources.node_r_com_StaticIP_DefaultGateway_OBIS, newDefaultGateway);
                                     sendResult = SendWriteRequest(message);
                                 }
                                 #endregion
@@ -156,22 +156,22 @@ namespace NorroRo.GUI {
                                     // Write operation returns an error
                                     if (!reportAttentionResponse(sendResult)) // Don't show dialog box showing relation if attention response has report attention inside
                                     {
-                                        System.Windows.Forms.MessageBox.Show(MyResources.msg_Error_Communication, MyResources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                        System.Windows.Forms.MessageBox.Show(Resources.msg_Error_Communication, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     }
                                 }
                             } else // An error has been detected when checking values
                               {
-                                InvalidValues = MyResources.msg_Boundaries_Values + InvalidValues; // Build error message
-                                System.Windows.Forms.MessageBox.Show(InvalidValues, MyResources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                InvalidValues = Resources.msg_Boundaries_Values + InvalidValues; // Build error message
+                                System.Windows.Forms.MessageBox.Show(InvalidValues, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         } // User click button but not "OK", exit
                     }
                     dialog.Dispose();
                 } else {
-                    MessageBox.Show(MyResources.msg_IPMode, MyResources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(Resources.msg_IPMode, Resources.msg_Attention, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             } catch (Exception ex) {
-                MessageBox.Show(MyResources.msg_Error_Communication, MyResources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.msg_Error_Communication, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 WriteExceptionToLogFile(ex);
             }
         }
@@ -208,7 +208,7 @@ namespace NorroRo.GUI {
                 // Perform a modbus.RTU.Serial read operation
                 Read_modbus_SerialComSettings();
             } catch (Exception ex) {
-                MessageBox.Show(MyResources.msg_Error_Communication, MyResources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.msg_Error_Communication, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 WriteExceptionToLogFile(ex);
             }
         }
@@ -219,7 +219,7 @@ namespace NorroRo.GUI {
         private void menuItemModbus_RTU_SerialCommunication_Write_Click(object sender, EventArgs e) {
             try {
                 // Get values from device
-                List<SML_Communication._SML_Message> messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(MyResources.node_r_modbus_Serial_OBIS);
+                List<SML_Communication._SML_Message> messageList = SML_Communication._SML_Message.Build_GetProcParameterRequest(Resources.node_r_modbus_Serial_OBIS);
                 // Get node response object
                 SML_Communication.GetProcParameterResponse responseNode = ReadProcParameter(messageList);
 
@@ -264,10 +264,10 @@ namespace NorroRo.GUI {
                 // Variables' definitions
                 DialogResult result;
                 List<ulong> newValuesList = new List<ulong>();
-                List<string> lisOBIS_IDs = new List<string>() { MyResources.node_r_modbus_Serial_BaudRate_OBIS,
-                MyResources.node_r_modbus_Serial_ParityBit_OBIS,
-                MyResources.node_r_modbus_Serial_StopBits_OBIS,
-                MyResources.node_r_modbus_Serial_ResponseTime_OBIS};
+                List<string> lisOBIS_IDs = new List<string>() { Resources.node_r_modbus_Serial_BaudRate_OBIS,
+                Resources.node_r_modbus_Serial_ParityBit_OBIS,
+                Resources.node_r_modbus_Serial_StopBits_OBIS,
+                Resources.node_r_modbus_Serial_ResponseTime_OBIS};
                 bool newValue = false;
 
                 while (!newValue) // Retry until valid values are introduced or user cancel
@@ -281,7 +281,7 @@ namespace NorroRo.GUI {
                         // Get new values
                         newValuesList.Add((ulong)comboBoxNewBaudRate.SelectedIndex);
                         newValuesList.Add((ulong)comboBoxNewParityBit.SelectedIndex);
-                        newValuesList.Add((ulong)ulong.Parse((string)comboBoxNewNumOfStopBits.SelectedItem));
+                        newValuesList.Add(ulong.Parse((string)comboBoxNewNumOfStopBits.SelectedItem));
                         // Check if values are correct
                         // Response time field
                         try {
@@ -293,9 +293,9 @@ namespace NorroRo.GUI {
                             }
                         } catch (Exception) {
                             newValue = false; // Set flag to indicate error and avoid normal exit
-                            string invalidValues = MyResources.node_r_modbus_Serial_ResponseTime_Text + ":" + Environment.NewLine;
-                            invalidValues += String.Format(MyResources.msg_Boundaries_SingleValue, byte.MaxValue, 0);
-                            System.Windows.Forms.MessageBox.Show(invalidValues, MyResources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            string invalidValues = Resources.node_r_modbus_Serial_ResponseTime_Text + ":" + Environment.NewLine;
+                            invalidValues += String.Format(Resources.msg_Boundaries_SingleValue, byte.MaxValue, 0);
+                            System.Windows.Forms.MessageBox.Show(invalidValues, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                         
 
@@ -306,7 +306,7 @@ namespace NorroRo.GUI {
 
                             for (int i = 0; i < lisOBIS_IDs.Count; i++) {
                                 if (sendResult == "") {
-                                    messageList = SML_Communication._SML_Message.Build_SetProcParameterRequest(MyResources.node_r_modbus_Serial_OBIS, lisOBIS_IDs[i], newValuesList[i]);
+                                    messageList = SML_Communication._SML_Message.Build_SetProcParameterRequest(Resources.node_r_modbus_Serial_OBIS, lisOBIS_IDs[i], newValuesList[i]);
                                     // Get node response object
                                     sendResult = SendWriteRequest(messageList);
                                 }
@@ -319,7 +319,7 @@ namespace NorroRo.GUI {
                                 // Write operation error
                                 if (!reportAttentionResponse(sendResult)) // Don't show dialog box showing relation if attention response has report attention inside
                                 {
-                                    System.Windows.Forms.MessageBox.Show(MyResources.msg_Error_Communication, MyResources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    System.Windows.Forms.MessageBox.Show(Resources.msg_Error_Communication, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 }
                             }
                         }
@@ -327,7 +327,7 @@ namespace NorroRo.GUI {
                 }
                 dialog.Dispose();
             } catch (Exception ex) {
-                MessageBox.Show(MyResources.msg_Error_Communication, MyResources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.msg_Error_Communication, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 WriteExceptionToLogFile(ex);
             }
         }

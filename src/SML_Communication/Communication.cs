@@ -295,7 +295,7 @@ namespace NorroRo.SML_Communication
                 }
 
                 //if connection timeout is reached
-                for (int i = 0; i < (long)(Settings.Instance.ConnectionTimeout / 100); i++)
+                for (int i = 0; i < Settings.Instance.ConnectionTimeout / 100; i++)
                 {
                     if (tcpSocket.Available > 0)
                         break;
@@ -376,7 +376,7 @@ namespace NorroRo.SML_Communication
                     }
 
                     //if connection timeout is reached
-                    for (int i = 0; i < (long)(Settings.Instance.ConnectionTimeout / 100); i++)
+                    for (int i = 0; i < Settings.Instance.ConnectionTimeout / 100; i++)
                     {
                         if (tcpSocket.Available > 0)
                         {
@@ -518,8 +518,7 @@ namespace NorroRo.SML_Communication
             byte firstNibbel = (byte)(transparent & 0x0F);
             byte secondNibble = (byte)((transparent & 0xF0) >> 4);
 
-            var transAscii = new List<byte>() { SecureASCIINibble(secondNibble), SecureASCIINibble(firstNibbel) };
-            return transAscii;
+            return new List<byte>() { SecureASCIINibble(secondNibble), SecureASCIINibble(firstNibbel) };
         }
 
         /// <summary>
