@@ -348,7 +348,7 @@ namespace NorroRo.GUI
 
           for (; blockCounter < sl_sml.Count && !CanceledByUser; blockCounter++)
           {
-            timeout_external = timeout_external = sl_sml[blockCounter].Length * 10;
+            timeout_external = sl_sml[blockCounter].Length * 10;
             if (timeout_external < 1000)
             {
               timeout_external = 1000;
