@@ -55,7 +55,7 @@ namespace NorroRo.SML_Communication
 
         private const string HEXSTART = "0x";
 
-        private const int FIELDDEVICEINDEX_MAX = 10;
+        private const int BLANKLINE_INDENT_MAX = 10;
 
         [XmlIgnore]
         private static int transactionID;
@@ -88,7 +88,7 @@ namespace NorroRo.SML_Communication
                 xmlPart = xmlPart.Replace("ExecProcParameterRequest", "SetProcParameterRequest");
                 xmlPart = xmlPart.Replace(Environment.NewLine + Environment.NewLine, "");
 
-                for (int i = FIELDDEVICEINDEX_MAX; i >= 1; i--)
+                for (int i = BLANKLINE_INDENT_MAX; i >= 1; i--)
                 {
                     string replace = "";
 
