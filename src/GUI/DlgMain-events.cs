@@ -45,7 +45,7 @@ namespace NorroRo.GUI
         dlg.Controls[2].Height = groupBox.Height + 6;
         dlg.Controls[2].Width = groupBox.Width + 6;
         dlg.Controls[2].MinimumSize = dlg.Controls[2].Size;
-        dlg.Height = groupBox.Height + 120;
+        dlg.Height = groupBox.Height + MARGIN_HEIGHT;
         dlg.Width = groupBox.Width + MARGIN_WIDTH;
         dlg.MinimumSize = dlg.Size;
         groupBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -72,7 +72,7 @@ namespace NorroRo.GUI
           dlg2.Controls[2].Height = groupBox.Height + 6;
           dlg2.Controls[2].Width = groupBox.Width + 6;
           dlg2.Controls[2].MinimumSize = dlg2.Controls[2].Size;
-          dlg2.Height = groupBox.Height + 120;
+          dlg2.Height = groupBox.Height + MARGIN_HEIGHT;
           dlg2.Width = groupBox.Width + MARGIN_WIDTH;
           dlg2.MinimumSize = dlg2.Size;
           groupBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -417,7 +417,7 @@ namespace NorroRo.GUI
         dlg.Controls[2].Height = groupBox.Height + 6;
         dlg.Controls[2].Width = groupBox.Width + 6;
         dlg.Controls[2].MinimumSize = dlg.Controls[2].Size;
-        dlg.Height = groupBox.Height + 120;
+        dlg.Height = groupBox.Height + MARGIN_HEIGHT;
         dlg.Width = groupBox.Width + MARGIN_WIDTH;
         dlg.MinimumSize = dlg.Size;
         groupBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;

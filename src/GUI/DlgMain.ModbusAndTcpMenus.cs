@@ -63,7 +63,7 @@ namespace NorroRo.GUI
                     dlgEdit.Controls[2].Height = tableLayoutPanelModbus.Height + 6;
                     dlgEdit.Controls[2].Width = tableLayoutPanelModbus.Width + 6;
                     dlgEdit.Controls[2].MinimumSize = dlgEdit.Controls[2].Size;
-                    dlgEdit.Height = tableLayoutPanelModbus.Height + 120;
+                    dlgEdit.Height = tableLayoutPanelModbus.Height + MARGIN_HEIGHT;
                     dlgEdit.Width = tableLayoutPanelModbus.Width + MARGIN_WIDTH;
                     dlgEdit.MinimumSize = dlgEdit.Size;
 
@@ -606,7 +606,7 @@ namespace NorroRo.GUI
                     dlgEdit.Controls[2].Height = groupBox_UC.Height + 6;
                     dlgEdit.Controls[2].Width = groupBox_UC.Width + 6;
                     dlgEdit.Controls[2].MinimumSize = dlgEdit.Controls[2].Size;
-                    dlgEdit.Height = groupBox_UC.Height + 120;
+                    dlgEdit.Height = groupBox_UC.Height + MARGIN_HEIGHT;
                     dlgEdit.Width = groupBox_UC.Width + MARGIN_WIDTH;
                     dlgEdit.MinimumSize = dlgEdit.Size;
 

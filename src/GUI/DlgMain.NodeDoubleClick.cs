@@ -849,7 +849,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -1024,7 +1024,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -1096,7 +1096,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -1202,7 +1202,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         label1.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
@@ -1345,7 +1345,7 @@ namespace NorroRo.GUI
                             dlg1.Controls[2].Height = groupbox.Height + 6;
                             dlg1.Controls[2].Width = groupbox.Width + 6;
                             dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                            dlg1.Height = groupbox.Height + 120;
+                            dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                             dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                             dlg1.MinimumSize = dlg1.Size;
                             table.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -1575,7 +1575,7 @@ namespace NorroRo.GUI
                             dlg1.Controls[2].Height = splitContainerSoftstart.Height + 6;
                             dlg1.Controls[2].Width = splitContainerSoftstart.Width + 6;
                             dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                            dlg1.Height = splitContainerSoftstart.Height + 120;
+                            dlg1.Height = splitContainerSoftstart.Height + MARGIN_HEIGHT;
                             dlg1.Width = splitContainerSoftstart.Width + MARGIN_WIDTH;
                             dlg1.MinimumSize = dlg1.Size;
                             table.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -1680,7 +1680,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -1748,7 +1748,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         groupbox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -1878,7 +1878,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         table.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -1959,7 +1959,7 @@ namespace NorroRo.GUI
                                 {
                                     if (oldValues[i] == null || newValues[i] != (long)oldValues[i])
                                     {
-                                        MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_SettingsCurrentQuality_OBIS, messageList[i], (long)newValues[i], messageList[i], 0, 0x38);
+                                        MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_SettingsCurrentQuality_OBIS, messageList[i], (long)newValues[i], messageList[i], PQ_SETTINGS_THRESHVOLTAGES_SCALER, PQ_SETTINGS_THRESHVOLTAGES_SMLUNIT);
                                         isSet[i] = SendWriteRequest(MessageList) == "";
                                     }
                                     else
@@ -2058,7 +2058,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         table.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -2134,7 +2134,7 @@ namespace NorroRo.GUI
                                 {
                                     if (oldValues[i] == null || newValues[i] != (long)oldValues[i])
                                     {
-                                        MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_ThreshPhaseAngles_OBIS, messageList[i], (long)newValues[i], messageList[i], 0, 8);
+                                        MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_ThreshPhaseAngles_OBIS, messageList[i], (long)newValues[i], messageList[i], PQ_SETTINGS_THRESHPHASEANGLES_SCALER, PQ_SETTINGS_THRESHPHASEANGLES_SMLUNIT);
                                         isSet[i] = SendWriteRequest(MessageList) == "";
                                     }
                                     else
@@ -2220,7 +2220,7 @@ namespace NorroRo.GUI
                         dlg1.Controls[2].Height = groupbox.Height + 6;
                         dlg1.Controls[2].Width = groupbox.Width + 6;
                         dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                        dlg1.Height = groupbox.Height + 120;
+                        dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                         dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                         dlg1.MinimumSize = dlg1.Size;
                         table.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -2295,7 +2295,7 @@ namespace NorroRo.GUI
                                 {
                                     if (oldValues[i] == null || newValues[i] != (ulong)oldValues[i])
                                     {
-                                        MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_ThreshOvercurrents_OBIS, messageList[i], newValues[i], messageList[i], 0, 0x38);
+                                        MessageList = _SML_Message.Build_SetProcParameterRequest(Resources.node_r_pq_ThreshOvercurrents_OBIS, messageList[i], newValues[i], messageList[i], PQ_SETTINGS_THRESHCURRENTS_SCALER, PQ_SETTINGS_THRESHCURRENTS_SMLUNIT);
                                         isSet[i] = SendWriteRequest(MessageList) == "";
                                     }
                                     else
@@ -2385,7 +2385,7 @@ namespace NorroRo.GUI
                             dlg1.Controls[2].Height = groupbox.Height + 6;
                             dlg1.Controls[2].Width = groupbox.Width + 6;
                             dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                            dlg1.Height = groupbox.Height + 120;
+                            dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                             dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                             dlg1.MinimumSize = dlg1.Size;
 
@@ -2451,7 +2451,7 @@ namespace NorroRo.GUI
                             dlg1.Controls[2].Height = groupbox.Height + 6;
                             dlg1.Controls[2].Width = groupbox.Width + 6;
                             dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                            dlg1.Height = groupbox.Height + 120;
+                            dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                             dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                             dlg1.MinimumSize = dlg1.Size;
 
@@ -2508,7 +2508,7 @@ namespace NorroRo.GUI
                             dlg1.Controls[2].Height = groupbox.Height + 6;
                             dlg1.Controls[2].Width = groupbox.Width + 6;
                             dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                            dlg1.Height = groupbox.Height + 120;
+                            dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                             dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                             dlg1.MinimumSize = dlg1.Size;
 
@@ -2614,7 +2614,7 @@ namespace NorroRo.GUI
                             dlg1.Controls[2].Height = groupbox.Height + 6;
                             dlg1.Controls[2].Width = groupbox.Width + 6;
                             dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                            dlg1.Height = groupbox.Height + 120;
+                            dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                             dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                             dlg1.MinimumSize = dlg1.Size;
 
@@ -2724,7 +2724,7 @@ namespace NorroRo.GUI
                             dlg1.Controls[2].Height = groupbox.Height + 6;
                             dlg1.Controls[2].Width = groupbox.Width + 6;
                             dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                            dlg1.Height = groupbox.Height + 120;
+                            dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                             dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                             dlg1.MinimumSize = dlg1.Size;
 
@@ -2810,7 +2810,7 @@ namespace NorroRo.GUI
                             dlg1.Controls[2].Height = groupbox.Height + 6;
                             dlg1.Controls[2].Width = groupbox.Width + 6;
                             dlg1.Controls[2].MinimumSize = dlg1.Controls[2].Size;
-                            dlg1.Height = groupbox.Height + 120;
+                            dlg1.Height = groupbox.Height + MARGIN_HEIGHT;
                             dlg1.Width = groupbox.Width + MARGIN_WIDTH;
                             dlg1.MinimumSize = dlg1.Size;
 

@@ -225,8 +225,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Settings_ThreshOvervoltage,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshOvervoltage_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHVOLTAGES_SCALER,
+                        PQ_SETTINGS_THRESHVOLTAGES_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -240,8 +240,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Settings_ThreshCritOvervoltage,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshCritOvervoltage_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHVOLTAGES_SCALER,
+                        PQ_SETTINGS_THRESHVOLTAGES_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -255,8 +255,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Settings_ThreshUndervoltage,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshUndervoltage_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHVOLTAGES_SCALER,
+                        PQ_SETTINGS_THRESHVOLTAGES_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -270,8 +270,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Settings_ThreshCritUndervoltage,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshCritUndervoltage_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHVOLTAGES_SCALER,
+                        PQ_SETTINGS_THRESHVOLTAGES_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -285,8 +285,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Settings_ThreshPhaseFailure,
                         Resources.node_r_pq_SettingsCurrentQuality_OBIS,
                         Resources.node_w_pq_Settings_ThreshPhaseFailure_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHVOLTAGES_SCALER,
+                        PQ_SETTINGS_THRESHVOLTAGES_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -469,8 +469,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Overcurrent_ThreshL1,
                         Resources.node_r_pq_ThreshOvercurrents_OBIS,
                         Resources.node_w_pq_ThreshOvercurrent_L1_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHCURRENTS_SCALER,
+                        PQ_SETTINGS_THRESHCURRENTS_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -484,8 +484,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Overcurrent_ThreshL2,
                         Resources.node_r_pq_ThreshOvercurrents_OBIS,
                         Resources.node_w_pq_ThreshOvercurrent_L2_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHCURRENTS_SCALER,
+                        PQ_SETTINGS_THRESHCURRENTS_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -499,8 +499,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Overcurrent_ThreshL3,
                         Resources.node_r_pq_ThreshOvercurrents_OBIS,
                         Resources.node_w_pq_ThreshOvercurrent_L3_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHCURRENTS_SCALER,
+                        PQ_SETTINGS_THRESHCURRENTS_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -514,8 +514,8 @@ namespace NorroRo.GUI {
                         Resources.uc_pq_Overcurrent_ThreshN,
                         Resources.node_r_pq_ThreshOvercurrents_OBIS,
                         Resources.node_w_pq_ThreshOvercurrent_N_OBIS,
-                        0,
-                        56);
+                        PQ_SETTINGS_THRESHCURRENTS_SCALER,
+                        PQ_SETTINGS_THRESHCURRENTS_SMLUNIT);
                 }
                 else {
                     e.Result = Resources.msg_UserCancelled;
@@ -740,8 +740,8 @@ namespace NorroRo.GUI {
                 new List<string> (new string[] { Resources.node_r_pq_ThreshPhaseAngles_OBIS, parameterChildOBISCode })));
 
             obisCodesPhaseAngles.Add(parameterChildOBISCode);
-            scalers.Add(0);
-            SMLUnits.Add(8);
+            scalers.Add(PQ_SETTINGS_THRESHPHASEANGLES_SCALER);
+            SMLUnits.Add(PQ_SETTINGS_THRESHPHASEANGLES_SMLUNIT);
 
             if (splitContainerConfiguration.InvokeRequired) {
                 writeParameterBlockEntryDelegate del = writeParameterBlockEntry;
@@ -768,7 +768,7 @@ namespace NorroRo.GUI {
                 writeParameterBlockEntry(parameterName, retrievedValue);
             }
         }
-        private void ReadIntChildParameter(List<_SML_Message> parameterSetBlock, int currentBlockCount, string parameterName, string parameterOBISCodeParent, string parameterOBISCodeChild, int Factor, int SMLUnit) {
+        private void ReadIntChildParameter(List<_SML_Message> parameterSetBlock, int currentBlockCount, string parameterName, string parameterOBISCodeParent, string parameterOBISCodeChild, int Scaler, int SMLUnit) {
             updatePSReadProgress(Resources.progress_ps_Read, currentBlockCount);
             long retrievedValue = GetIntSMLPeriodChildValue(new List<string>(new string[] { parameterOBISCodeParent, parameterOBISCodeChild }));
 
@@ -778,7 +778,7 @@ namespace NorroRo.GUI {
                     parameterOBISCodeChild,
                     retrievedValue,
                     parameterOBISCodeChild,
-                    Factor,
+                    Scaler,
                     SMLUnit)[1]);
 
             if (splitContainerConfiguration.InvokeRequired) {
@@ -820,7 +820,7 @@ namespace NorroRo.GUI {
             }
         }
 
-        private void ReadUInt64SMLPeriodChildParameter(List<_SML_Message> parameterSetBlock, int currentBlockCount, string parameterName, string parameterOBISCodeParent, string parameterOBISCodeChild, int Factor, int SMLUnit) {
+        private void ReadUInt64SMLPeriodChildParameter(List<_SML_Message> parameterSetBlock, int currentBlockCount, string parameterName, string parameterOBISCodeParent, string parameterOBISCodeChild, int Scaler, int SMLUnit) {
             updatePSReadProgress(Resources.progress_ps_Read, currentBlockCount);
             ulong retrievedValue = GetUInt64SMLPeriodChildValue(new List<string>(new string[] { parameterOBISCodeParent, parameterOBISCodeChild }));
 
@@ -830,7 +830,7 @@ namespace NorroRo.GUI {
                     parameterOBISCodeChild,
                     retrievedValue,
                     parameterOBISCodeChild,
-                    Factor,
+                    Scaler,
                     SMLUnit)[1]);
 
             if (splitContainerConfiguration.InvokeRequired) {

@@ -284,7 +284,7 @@ namespace NorroRo.GUI
                 tableForm.Controls[1].Height = groupBox.Height + 6;
                 tableForm.Controls[1].Width = groupBox.Width + 6;
                 tableForm.Controls[1].MinimumSize = tableForm.Controls[1].Size;
-                tableForm.Height = groupBox.Height + 120;
+                tableForm.Height = groupBox.Height + MARGIN_HEIGHT;
                 tableForm.Width = groupBox.Width + MARGIN_WIDTH;
                 tableForm.MinimumSize = tableForm.Size;
 

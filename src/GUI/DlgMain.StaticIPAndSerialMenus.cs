@@ -81,7 +81,7 @@ namespace NorroRo.GUI {
                     dialog.Controls[2].Height = groupBox.Height + 6;
                     dialog.Controls[2].Width = groupBox.Width + 6;
                     dialog.Controls[2].MinimumSize = dialog.Controls[2].Size;
-                    dialog.Height = groupBox.Height + 120;
+                    dialog.Height = groupBox.Height + MARGIN_HEIGHT;
                     dialog.Width = groupBox.Width + MARGIN_WIDTH;
                     dialog.MinimumSize = dialog.Size;
                     // Set userControl's Anchor
@@ -252,7 +252,7 @@ namespace NorroRo.GUI {
                 dialog.Controls[2].Height = groupBox.Height + 6;
                 dialog.Controls[2].Width = groupBox.Width + 6;
                 dialog.Controls[2].MinimumSize = dialog.Controls[2].Size;
-                dialog.Height = groupBox.Height + 120;
+                dialog.Height = groupBox.Height + MARGIN_HEIGHT;
                 dialog.Width = groupBox.Width + MARGIN_WIDTH;
                 dialog.MinimumSize = dialog.Size;
                 // Set userControl's Anchor
@@ -286,7 +286,7 @@ namespace NorroRo.GUI {
                         // Response time field
                         try {
                             ulong value = (ulong.Parse(textBoxNewResponseTime.Text));
-                            if (value >= 0 && value <= byte.MaxValue) {
+                            if (value >= MODBUS_SERIAL_RESPONSETIME_MIN && value <= MODBUS_SERIAL_RESPONSETIME_MAX) {
                                 newValuesList.Add(value);
                             } else {
                                 throw new ArgumentException();
@@ -294,7 +294,7 @@ namespace NorroRo.GUI {
                         } catch (Exception) {
                             newValue = false; // Set flag to indicate error and avoid normal exit
                             string invalidValues = Resources.node_r_modbus_Serial_ResponseTime_Text + ":" + Environment.NewLine;
-                            invalidValues += String.Format(Resources.msg_Boundaries_SingleValue, byte.MaxValue, 0);
+                            invalidValues += String.Format(Resources.msg_Boundaries_SingleValue, MODBUS_SERIAL_RESPONSETIME_MAX, MODBUS_SERIAL_RESPONSETIME_MIN);
                             System.Windows.Forms.MessageBox.Show(invalidValues, Resources.msg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                         
