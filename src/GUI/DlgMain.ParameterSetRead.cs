@@ -583,7 +583,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64Parameter(
                         parameterSetBlock,
-                        9,
+                        PARAMETERSET_COUNT_BLOCK3,
                         Resources.node_w_fim_TimeoutBridgingMode_Text,
                         Resources.node_r_fim_TimeoutBridgingMode_OBIS);
                 }
@@ -595,7 +595,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64Parameter(
                         parameterSetBlock,
-                        9,
+                        PARAMETERSET_COUNT_BLOCK3,
                         Resources.node_w_p_MDPCapturePeriod_Text,
                         Resources.node_r_p_MDPCapturePeriod_OBIS);
                 }
@@ -607,7 +607,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64Parameter(
                         parameterSetBlock,
-                        9,
+                        PARAMETERSET_COUNT_BLOCK3,
                         Resources.node_r_fim_DebounceTimeInputSignal_Text,
                         Resources.node_r_fim_DebounceTimeInputSignal_OBIS);
                 }
@@ -619,7 +619,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64Parameter(
                         parameterSetBlock,
-                        9,
+                        PARAMETERSET_COUNT_BLOCK3,
                         Resources.node_r_com_IPMode_Text,
                         Resources.node_r_com_IPMode_OBIS);
                 }
@@ -631,7 +631,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64Parameter(
                         parameterSetBlock,
-                        9,
+                        PARAMETERSET_COUNT_BLOCK3,
                         Resources.node_r_modbus_ComInterface_Text,
                         Resources.node_r_modbus_ComInterface_OBIS);
                 }
@@ -644,7 +644,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64ChildParameter(
                         parameterSetBlock,
-                        9, 
+                        PARAMETERSET_COUNT_BLOCK3, 
                         Resources.node_r_modbus_Serial_BaudRate_Text,
                         Resources.node_r_modbus_Serial_OBIS,
                         Resources.node_r_modbus_Serial_BaudRate_OBIS,
@@ -659,7 +659,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64ChildParameter(
                         parameterSetBlock,
-                        9, 
+                        PARAMETERSET_COUNT_BLOCK3, 
                         Resources.node_r_modbus_Serial_ParityBit_Text,
                         Resources.node_r_modbus_Serial_OBIS,
                         Resources.node_r_modbus_Serial_ParityBit_OBIS,
@@ -674,7 +674,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64ChildParameter(
                         parameterSetBlock,
-                        9, 
+                        PARAMETERSET_COUNT_BLOCK3, 
                         Resources.node_r_modbus_Serial_ResponseTime_Text,
                         Resources.node_r_modbus_Serial_OBIS,
                         Resources.node_r_modbus_Serial_ResponseTime_OBIS,
@@ -689,7 +689,7 @@ namespace NorroRo.GUI {
                 if (!CanceledByUser) {
                     ReadUInt64ChildParameter(
                         parameterSetBlock,
-                        9, 
+                        PARAMETERSET_COUNT_BLOCK3, 
                         Resources.node_r_modbus_Serial_StopBits_Text,
                         Resources.node_r_modbus_Serial_OBIS,
                         Resources.node_r_modbus_Serial_StopBits_OBIS,

@@ -241,7 +241,7 @@ namespace NorroRo.GUI
                 case PARAMETERSET_COUNT_BLOCK2:
                     pscounter = PSReadCounterBlockwise + 1 + PARAMETERSET_COUNT_BLOCK1;
                     break;
-                case 9:
+                case PARAMETERSET_COUNT_BLOCK3:
                     pscounter = PSReadCounterBlockwise + 1 + PARAMETERSET_COUNT_BLOCK1 + PARAMETERSET_COUNT_BLOCK2;
                     break;
             }
