@@ -86,7 +86,7 @@ namespace NorroRo.SML_Communication
             {
                 if (recBytes.Length > 0)
                 {
-                    if (recBytes.Length >= 5 && recBytes[0] == 0x1b && recBytes[1] == 0x1b && recBytes[2] == 0x1b && recBytes[3] == 0x1b && recBytes[4] != 0x1a)
+                    if (StartsFrame(recBytes))
                         stringList.Add(Encoding.ASCII.GetString(SecureASCII(recBytes.ToList()).ToArray()));
                     else
                         stringList[stringList.Count - 1] += Encoding.ASCII.GetString(SecureASCII(recBytes.ToList()).ToArray());
@@ -138,7 +138,7 @@ namespace NorroRo.SML_Communication
 
             foreach (byte[] recBytes in recBytesList)
             {
-                if (recBytes.Length >= 5 && recBytes[0] == 0x1b && recBytes[1] == 0x1b && recBytes[2] == 0x1b && recBytes[3] == 0x1b && recBytes[4] != 0x1a)
+                if (StartsFrame(recBytes))
                     stringList.Add(Encoding.ASCII.GetString(SecureASCII(recBytes.ToList()).ToArray()));
                 else
                     stringList[stringList.Count - 1] += Encoding.ASCII.GetString(SecureASCII(recBytes.ToList()).ToArray());
@@ -284,14 +284,10 @@ namespace NorroRo.SML_Communication
                 recBytesList.Add(recBytes);
 
                 //if message is complete
-                if (recBytesList[recBytesList.Count - 1].Length >= 8)
+                if (EndsFrame(recBytesList[recBytesList.Count - 1]))
                 {
-                    int end = recBytesList[recBytesList.Count - 1].Length - 4;
-                    if (recBytesList[recBytesList.Count - 1][end] == 0x1a && recBytesList[recBytesList.Count - 1][end - 1] == 0x1b && recBytesList[recBytesList.Count - 1][end - 2] == 0x1b && recBytesList[recBytesList.Count - 1][end - 3] == 0x1b && recBytesList[recBytesList.Count - 1][end - 4] == 0x1b && (end == 4 || recBytesList[recBytesList.Count - 1][end - 5] != 0x1b))
-                    {
-                        tcpSocket.Close();
-                        return recBytesList;
-                    }
+                    tcpSocket.Close();
+                    return recBytesList;
                 }
 
                 //if connection timeout is reached
@@ -360,19 +356,10 @@ namespace NorroRo.SML_Communication
                 if (waitingCounter == 60)
                 {
                     //if message is complete
-                    if (recBytesList.Count > 0 && recBytesList[recBytesList.Count - 1].Length >= 8)
+                    if (recBytesList.Count > 0 && EndsFrame(recBytesList[recBytesList.Count - 1]))
                     {
-                        int end = recBytesList[recBytesList.Count - 1].Length - 4;
-                        if (recBytesList[recBytesList.Count - 1][end] == 0x1a &&
-                            recBytesList[recBytesList.Count - 1][end - 1] == 0x1b &&
-                            recBytesList[recBytesList.Count - 1][end - 2] == 0x1b &&
-                            recBytesList[recBytesList.Count - 1][end - 3] == 0x1b &&
-                            recBytesList[recBytesList.Count - 1][end - 4] == 0x1b &&
-                            (end == 4 || recBytesList[recBytesList.Count - 1][end - 5] != 0x1b))
-                        {
-                            tcpSocket.Close();
-                            return recBytesList;
-                        }
+                        tcpSocket.Close();
+                        return recBytesList;
                     }
 
                     //if connection timeout is reached
@@ -519,6 +506,29 @@ namespace NorroRo.SML_Communication
             byte secondNibble = (byte)((transparent & 0xF0) >> 4);
 
             return new List<byte>() { SecureASCIINibble(secondNibble), SecureASCIINibble(firstNibbel) };
+        }
+
+        /// <summary>
+        /// tells whether a received chunk begins a new SML frame: the escape sequence 1B1B1B1B not followed by the end mark 1A
+        /// </summary>
+        /// <param name="chunk"></param>
+        /// <returns></returns>
+        private static bool StartsFrame(byte[] chunk)
+        {
+            return chunk.Length >= 5 && chunk[0] == 0x1b && chunk[1] == 0x1b && chunk[2] == 0x1b && chunk[3] == 0x1b && chunk[4] != 0x1a;
+        }
+
+        /// <summary>
+        /// tells whether a received chunk ends an SML frame: 1B1B1B1B 1A and three more bytes, the escape not preceded by a further 1B
+        /// </summary>
+        /// <param name="chunk"></param>
+        /// <returns></returns>
+        private static bool EndsFrame(byte[] chunk)
+        {
+            if (chunk.Length < 8)
+                return false;
+            int end = chunk.Length - 4;
+            return chunk[end] == 0x1a && chunk[end - 1] == 0x1b && chunk[end - 2] == 0x1b && chunk[end - 3] == 0x1b && chunk[end - 4] == 0x1b && (end == 4 || chunk[end - 5] != 0x1b);
         }
 
         /// <summary>
